@@ -1,5 +1,4 @@
 using Teldanor;
-using Teldanor.Mobile.Services;
 
 namespace Teldanor
 {

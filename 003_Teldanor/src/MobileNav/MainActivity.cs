@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using Android.Runtime;
-using Teldanor.Mobile.Global;
 using Android.Net;
 using System.Diagnostics;
 

@@ -1538,6 +1538,8 @@ namespace Teldanor.MobileNav {
 			public const int Settings_dialog_layout = 2131099678;
 
 			public const int spinnerRow = 2131099679;
+
+			public const int activity_main = 2131099680;
 			
 			static Layout() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
