@@ -204,6 +204,84 @@ namespace AndroidHost
             activity.OnDestroy();
         }
 
+        public static readonly Android.Locations.LocationManager Locations = new Android.Locations.LocationManager();
+        static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
+        static int startId;
+        static PopupMenu popup;
+
+        internal static object SystemService(string name) => name switch
+        {
+            Context.LocationService => Locations,
+            Context.ConnectivityService => new Android.Net.ConnectivityManager(),
+            _ => null
+        };
+
+        static Service Running(Type type, bool create)
+        {
+            if (!services.TryGetValue(type, out Service service) && create)
+            {
+                service = (Service)Activator.CreateInstance(type);
+                services[type] = service;
+                service.OnCreate();
+            }
+            return service;
+        }
+
+        /// <summary>Creates the service once, then hands it each start (OnStartCommand).</summary>
+        internal static ComponentName StartService(Intent intent)
+        {
+            Run(() => Running(intent.Component, true).OnStartCommand(intent, 0, ++startId));
+            return new ComponentName(intent.Component);
+        }
+
+        internal static bool StopService(Type type)
+        {
+            bool stopped = false;
+            Run(() =>
+            {
+                if (services.Remove(type, out Service service))
+                {
+                    service.OnDestroy();
+                    stopped = true;
+                }
+            });
+            return stopped;
+        }
+
+        /// <summary>The connection hears of the service's binder on the UI thread, after the call.</summary>
+        internal static bool BindService(Intent intent, IServiceConnection connection, Bind flags)
+        {
+            Post(() =>
+            {
+                Service service = Running(intent.Component, flags.HasFlag(Bind.AutoCreate));
+                if (service != null)
+                {
+                    connection.OnServiceConnected(new ComponentName(intent.Component), service.OnBind(intent));
+                }
+            });
+            return true;
+        }
+
+        public static T Service<T>() where T : Service => (T)Running(typeof(T), false);
+
+        internal static void ShowPopup(PopupMenu menu) => popup = menu;
+
+        /// <summary>Chooses the item with this id name in the open popup menu.</summary>
+        public static void ChooseMenuItem(string id)
+        {
+            Run(() =>
+            {
+                PopupMenu menu = popup ?? throw new InvalidOperationException("no popup menu is open");
+                IMenuItem item = menu.Menu.FindItem(Resources.Id("Id", id));
+                if (item == null || !item.IsVisible)
+                {
+                    throw new ArgumentException("no menu item " + id);
+                }
+                popup = null;
+                menu.Choose(item);
+            });
+        }
+
         internal static void RequestPermissions(Activity activity, string[] permissions, int code)
         {
             requester = activity;

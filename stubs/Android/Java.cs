@@ -4,12 +4,62 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 
 namespace Java.Lang
 {
     public class Object : IDisposable
     {
-        public void Dispose() { }
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool disposing) { }
+
+        public static implicit operator Object(int value) => new Integer(value);
+    }
+
+    public sealed class String : Object
+    {
+        readonly string value;
+
+        public String(string value)
+        {
+            this.value = value;
+        }
+
+        public override string ToString() => value;
+    }
+
+    /// <summary>A boxed int; Convert.ToInt32 takes it, as on Android.</summary>
+    public sealed class Integer : Object, IConvertible
+    {
+        readonly int value;
+
+        public Integer(int value)
+        {
+            this.value = value;
+        }
+
+        public int IntValue() => value;
+
+        public override string ToString() => value.ToString();
+
+        TypeCode IConvertible.GetTypeCode() => TypeCode.Int32;
+        int IConvertible.ToInt32(IFormatProvider provider) => value;
+        long IConvertible.ToInt64(IFormatProvider provider) => value;
+        double IConvertible.ToDouble(IFormatProvider provider) => value;
+        string IConvertible.ToString(IFormatProvider provider) => ToString();
+        bool IConvertible.ToBoolean(IFormatProvider provider) => value != 0;
+        byte IConvertible.ToByte(IFormatProvider provider) => Convert.ToByte(value);
+        char IConvertible.ToChar(IFormatProvider provider) => Convert.ToChar(value);
+        DateTime IConvertible.ToDateTime(IFormatProvider provider) => throw new InvalidCastException();
+        decimal IConvertible.ToDecimal(IFormatProvider provider) => value;
+        short IConvertible.ToInt16(IFormatProvider provider) => Convert.ToInt16(value);
+        sbyte IConvertible.ToSByte(IFormatProvider provider) => Convert.ToSByte(value);
+        float IConvertible.ToSingle(IFormatProvider provider) => value;
+        object IConvertible.ToType(Type conversionType, IFormatProvider provider) => Convert.ChangeType(value, conversionType, provider);
+        ushort IConvertible.ToUInt16(IFormatProvider provider) => Convert.ToUInt16(value);
+        uint IConvertible.ToUInt32(IFormatProvider provider) => Convert.ToUInt32(value);
+        ulong IConvertible.ToUInt64(IFormatProvider provider) => Convert.ToUInt64(value);
     }
 }
 
@@ -39,6 +89,28 @@ namespace Java.IO
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public bool IsDirectory => Directory.Exists(Path);
+
+        public File(File parent, string child) : this(parent.Path, child) { }
+
+        public string[] List() => Directory.EnumerateFileSystemEntries(Path).Select(System.IO.Path.GetFileName).ToArray();
+
+        public File[] ListFiles() => Directory.EnumerateFileSystemEntries(Path).Select(p => new File(p)).ToArray();
+
+        /// <summary>Like Java's, it deletes a file or an empty folder only.</summary>
+        public bool Delete()
+        {
+            if (System.IO.File.Exists(Path))
+            {
+                System.IO.File.Delete(Path);
+                return true;
+            }
+            if (Directory.Exists(Path) && !Directory.EnumerateFileSystemEntries(Path).Any())
+            {
+                Directory.Delete(Path);
+                return true;
+            }
+            return false;
+        }
 
         public bool Exists() => System.IO.File.Exists(Path) || Directory.Exists(Path);
 

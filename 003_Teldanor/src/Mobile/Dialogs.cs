@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.Graphics;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
-using Teldanor.Mobile.Services;
 using Teldanor.Mobile.AIS;
 using Teldanor;
 using Android.Provider;

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
+using Teldanor.MobileNav;
 
 namespace Teldanor.Mobile
 {
@@ -12,7 +13,6 @@ namespace Teldanor.Mobile
         http://developer.android.com/guide/topics/ui/dialogs.html#DialogFragment
     */
 
-    public delegate void DialogEventHandler(object sender, DialogEventArgs e);
 
     /// <summary>
     /// Dialog for entering a latitude and longitude as two fields each. Both buttons report the

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
+using Teldanor.MobileNav;
 
 namespace Teldanor.Mobile 
 {

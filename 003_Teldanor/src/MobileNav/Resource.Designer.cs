@@ -696,6 +696,104 @@ namespace Teldanor.MobileNav {
 			public const int ZoomOutOn = 2130968871;
 
 			public const int ZoomOutState = 2130968872;
+
+			public const int activatetabborder = 2130968873;
+
+			public const int arrow_down = 2130968874;
+
+			public const int arrow_up = 2130968875;
+
+			public const int Brightness_Day_On = 2130968876;
+
+			public const int Brightness_Mid = 2130968877;
+
+			public const int Brightness_Night_On = 2130968878;
+
+			public const int btn_brightness_percentage_high = 2130968879;
+
+			public const int btn_brightness_percentage_low = 2130968880;
+
+			public const int btn_brightness_percentage_med = 2130968881;
+
+			public const int btn_gps_enabled = 2130968882;
+
+			public const int btn_gps_fix = 2130968883;
+
+			public const int btn_gps_inaccurate = 2130968884;
+
+			public const int btn_gps_noc = 2130968885;
+
+			public const int btn_gps_nofix = 2130968886;
+
+			public const int btn_wifi_con = 2130968887;
+
+			public const int btn_wifi_noc = 2130968888;
+
+			public const int check_b = 2130968889;
+
+			public const int deactivatetabborder = 2130968890;
+
+			public const int error = 2130968891;
+
+			public const int hard_drive = 2130968892;
+
+			public const int ic_popup_sync = 2130968893;
+
+			public const int img_ankeractive = 2130968894;
+
+			public const int img_background_compass_large = 2130968895;
+
+			public const int img_btn_map_red = 2130968896;
+
+			public const int img_btn_satelite_red = 2130968897;
+
+			public const int img_compass_background_north_white = 2130968898;
+
+			public const int img_icon_ship_250x250 = 2130968899;
+
+			public const int img_icon_ship_red_250x250 = 2130968900;
+
+			public const int list_img_100 = 2130968901;
+
+			public const int list_img_110 = 2130968902;
+
+			public const int list_img_120 = 2130968903;
+
+			public const int list_img_130 = 2130968904;
+
+			public const int list_img_140 = 2130968905;
+
+			public const int list_img_150 = 2130968906;
+
+			public const int list_img_160 = 2130968907;
+
+			public const int list_img_170 = 2130968908;
+
+			public const int list_img_180 = 2130968909;
+
+			public const int list_img_190 = 2130968910;
+
+			public const int list_img_200 = 2130968911;
+
+			public const int list_img_210 = 2130968912;
+
+			public const int list_img_220 = 2130968913;
+
+			public const int list_img_230 = 2130968914;
+
+			public const int list_img_240 = 2130968915;
+
+			public const int tab_off = 2130968916;
+
+			public const int tab_on = 2130968917;
+
+			public const int unlocked = 2130968918;
+
+			public const int unlocked_g = 2130968919;
+
+			public const int wrench_b = 2130968920;
+
+			public const int wrench_g = 2130968921;
 			
 			static Drawable() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1464,6 +1562,128 @@ namespace Teldanor.MobileNav {
 			public const int Waterweg = 2131034131;
 
 			public const int wpInfo = 2131034490;
+
+			public const int adres_layout = 2131034491;
+
+			public const int aisVoyageSettingsEmptyFields1 = 2131034492;
+
+			public const int alarmOcxButton = 2131034493;
+
+			public const int AnchorStateButton = 2131034494;
+
+			public const int btn_Center = 2131034495;
+
+			public const int btn_Chart = 2131034496;
+
+			public const int Btn_Dismiss = 2131034497;
+
+			public const int btn_Monitor = 2131034498;
+
+			public const int btnGoToLatLonTab = 2131034499;
+
+			public const int Button_ok = 2131034500;
+
+			public const int buttoncancel = 2131034501;
+
+			public const int buttonok = 2131034502;
+
+			public const int chbxText = 2131034503;
+
+			public const int club_name = 2131034504;
+
+			public const int compass_container = 2131034505;
+
+			public const int compass_image_large = 2131034506;
+
+			public const int compass_image_small = 2131034507;
+
+			public const int contact_layout = 2131034508;
+
+			public const int dialog_picklocation_anchorPortsListview = 2131034509;
+
+			public const int dialog_picklocation_placesListview = 2131034510;
+
+			public const int dialog_picklocation_regionsListview = 2131034511;
+
+			public const int dialog_picklocation_searchText = 2131034512;
+
+			public const int edfirstlat = 2131034513;
+
+			public const int edfirstlon = 2131034514;
+
+			public const int edittextinput = 2131034515;
+
+			public const int edsecondlat = 2131034516;
+
+			public const int edsecondlon = 2131034517;
+
+			public const int fullImageView = 2131034518;
+
+			public const int goToLatLonContainer = 2131034519;
+
+			public const int info_layout = 2131034520;
+
+			public const int llAngleAndCompassControl = 2131034521;
+
+			public const int LLBottomInfoHolder = 2131034522;
+
+			public const int llMenu = 2131034523;
+
+			public const int llPositionInfo = 2131034524;
+
+			public const int LLPosLeftSide = 2131034525;
+
+			public const int llShipInfo = 2131034526;
+
+			public const int LLShipPos = 2131034527;
+
+			public const int mapFragment = 2131034528;
+
+			public const int menuCharts = 2131034529;
+
+			public const int menuHelp = 2131034530;
+
+			public const int menuSettings = 2131034531;
+
+			public const int optionDescription = 2131034532;
+
+			public const int optionFullDescription = 2131034533;
+
+			public const int optionImageIcon = 2131034534;
+
+			public const int optionPrice = 2131034535;
+
+			public const int optionTitle = 2131034536;
+
+			public const int picklocation_Dismiss = 2131034537;
+
+			public const int picklocation_Ok = 2131034538;
+
+			public const int plaats_layout = 2131034539;
+
+			public const int reservation_layout = 2131034540;
+
+			public const int RotateLeftState = 2131034541;
+
+			public const int RotateRightState = 2131034542;
+
+			public const int SeekBarBrightness = 2131034543;
+
+			public const int SeekBarTextSize = 2131034544;
+
+			public const int tbtnBrightnessDay = 2131034545;
+
+			public const int tbtnBrightnessNight = 2131034546;
+
+			public const int txtDateTime = 2131034547;
+
+			public const int txtStatusBlueSignText = 2131034548;
+
+			public const int waterweg_layout = 2131034549;
+
+			public const int zoomIn = 2131034550;
+
+			public const int zoomOut = 2131034551;
 			
 			static Id() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1540,12 +1760,60 @@ namespace Teldanor.MobileNav {
 			public const int spinnerRow = 2131099679;
 
 			public const int activity_main = 2131099680;
+
+			public const int anchorport_info = 2131099681;
+
+			public const int available_list = 2131099682;
+
+			public const int buy_list = 2131099683;
+
+			public const int buy_options_list = 2131099684;
+
+			public const int CustomAisVoyageSettingsDialog = 2131099685;
+
+			public const int DateTimePicker = 2131099686;
+
+			public const int dialog_picklocation = 2131099687;
+
+			public const int dialoggotolatlon = 2131099688;
+
+			public const int dialogtextinput = 2131099689;
+
+			public const int downloadable_list = 2131099690;
+
+			public const int full_screen_image = 2131099691;
+
+			public const int GoogleMaps = 2131099692;
+
+			public const int Help = 2131099693;
+
+			public const int layoutAisInfo = 2131099694;
+
+			public const int listitem_text = 2131099695;
+
+			public const int NoCharts = 2131099696;
+
+			public const int Settings = 2131099697;
+
+			public const int SpinnerTextView = 2131099698;
 			
 			static Layout() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Layout() {
+			}
+		}
+		
+		public class Menu {
+			
+			public const int menu_neptune_h = 2131427328;
+			
+			static Menu() {
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Menu() {
 			}
 		}
 		
@@ -1658,6 +1926,38 @@ namespace Teldanor.MobileNav {
 			public const int title_ais_overview = 2131165236;
 
 			public const int title_close_app = 2131165237;
+
+			public const int AisTargetInfo = 2131165238;
+
+			public const int Cancel = 2131165239;
+
+			public const int Delete = 2131165240;
+
+			public const int help = 2131165241;
+
+			public const int Load = 2131165242;
+
+			public const int locationSearch = 2131165243;
+
+			public const int No = 2131165244;
+
+			public const int no_charts = 2131165245;
+
+			public const int no_charts_message1 = 2131165246;
+
+			public const int no_charts_message2 = 2131165247;
+
+			public const int OK = 2131165248;
+
+			public const int Route = 2131165249;
+
+			public const int Routenamemessage = 2131165250;
+
+			public const int Wanttoclearroute = 2131165251;
+
+			public const int Wanttosaveroute = 2131165252;
+
+			public const int Yes = 2131165253;
 			
 			static String() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -7,9 +7,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using AisParserDLL;
 using Teldanor;
-using Teldanor.Mobile.Services;
 using Teldanor.Mobile;
 
 namespace Teldanor.Mobile.AIS
