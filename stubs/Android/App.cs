@@ -42,7 +42,7 @@ namespace Android.App
         public IWindowManager WindowManager { get; } = new Views.WindowManager();
         public LayoutInflater LayoutInflater { get; } = new LayoutInflater();
         internal View ContentView;
-        internal readonly List<object> Dialogs = new List<object>();
+        internal readonly List<Dialog> Dialogs = new List<Dialog>();
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }

@@ -111,6 +111,13 @@ namespace AndroidHost
         /// <summary>Lets the UI thread handle what was posted until now.</summary>
         public static void Idle() => Run(() => { });
 
+        /// <summary>A touch or other input: it runs on the UI thread with what it posts there.</summary>
+        static void Do(Action action)
+        {
+            Run(action);
+            Idle();
+        }
+
         public static void Print(string line)
         {
             lock (output)
@@ -161,7 +168,13 @@ namespace AndroidHost
 
         internal static void StartActivity(Activity from, Intent intent)
         {
-            Type type = intent.Component ?? throw new ActivityNotFoundException("No activity for " + intent.Action);
+            if (intent.Component == null)
+            {
+                // Another app's screen: the host only shows what was asked of it.
+                Print("intent: " + intent);
+                return;
+            }
+            Type type = intent.Component;
             Activity activity = (Activity)Activator.CreateInstance(type);
             activity.Intent = intent;
             from?.OnPause();
@@ -269,7 +282,7 @@ namespace AndroidHost
         /// <summary>Chooses the item with this id name in the open popup menu.</summary>
         public static void ChooseMenuItem(string id)
         {
-            Run(() =>
+            Do(() =>
             {
                 PopupMenu menu = popup ?? throw new InvalidOperationException("no popup menu is open");
                 IMenuItem item = menu.Menu.FindItem(Resources.Id("Id", id));
@@ -318,6 +331,30 @@ namespace AndroidHost
                 {
                     Describe(top.ContentView, text);
                 }
+                foreach (Dialog dialog in top?.Dialogs ?? new List<Dialog>())
+                {
+                    string title = dialog.Window.Title == null ? "" : " \"" + dialog.Window.Title + "\"";
+                    text.AppendLine("  -- dialog " + (dialog.Fragment?.GetType().FullName ?? dialog.GetType().Name) + title);
+                    if (dialog is AlertDialog alert)
+                    {
+                        if (alert.Message != null)
+                        {
+                            text.AppendLine("  message \"" + alert.Message + "\"");
+                        }
+                        foreach (var button in alert.Buttons)
+                        {
+                            text.AppendLine("  button " + ((DialogButtonType)button.Key).ToString().ToLowerInvariant() + " \"" + button.Value.Text + "\"");
+                        }
+                    }
+                    if (dialog.ContentView != null)
+                    {
+                        Describe(dialog.ContentView, text);
+                    }
+                }
+                if (popup != null)
+                {
+                    text.AppendLine("  -- popup menu: " + string.Join(", ", ((Android.Views.Menu)popup.Menu).Items.Where(i => i.IsVisible).Select(i => Resources.Name("Id", i.ItemId) + " \"" + i.TitleFormatted + "\"")));
+                }
                 if (RequestedPermissions != null)
                 {
                     text.AppendLine("  permission request: " + string.Join(", ", RequestedPermissions) + " (grant | deny)");
@@ -334,7 +371,7 @@ namespace AndroidHost
             return text.ToString();
         }
 
-        internal static void Describe(View view, StringBuilder text)
+        static void Describe(View view, StringBuilder text)
         {
             if (view.Visibility != ViewStates.Visible)
             {
@@ -345,7 +382,20 @@ namespace AndroidHost
             {
                 text.AppendLine("  " + (view.Id == View.NoId ? "-" : Resources.Name("Id", view.Id)) + " " + view.GetType().Name + line);
             }
-            if (view is ViewGroup group)
+            if (view is Android.Gms.Maps.MapView map)
+            {
+                map.Map.Describe(text);
+            }
+            else if (view is ListView list)
+            {
+                list.Refresh();
+                for (int i = 0; i < list.ChildCount; i++)
+                {
+                    string row = string.Concat(list.GetChildAt(i).FindAll<TextView>().Select(t => t.Text));
+                    text.AppendLine($"    [{i}] {row}" + (list.CheckedItemPosition == i ? " [checked]" : ""));
+                }
+            }
+            else if (view is ViewGroup group && !(view is AdapterView))
             {
                 foreach (View child in group.Children)
                 {
@@ -353,5 +403,90 @@ namespace AndroidHost
                 }
             }
         }
+
+        /// <summary>The visible view with this id name: in the top dialog first, then the activity.</summary>
+        public static View Find(string id)
+        {
+            int number = Resources.Id("Id", id);
+            Activity top = Top ?? throw new InvalidOperationException("no activity");
+            IEnumerable<View> roots = top.Dialogs.Select(d => d.ContentView).Reverse().Append(top.ContentView).Where(v => v != null);
+            return roots.Select(r => r.FindAll<View>().FirstOrDefault(v => v.Id == number && Shown(v))).FirstOrDefault(v => v != null)
+                ?? throw new ArgumentException("no visible view " + id);
+        }
+
+        static bool Shown(View view) => view.Visibility == ViewStates.Visible && (view.Parent == null || Shown(view.Parent));
+
+        /// <summary>click ID: a touch, which a disabled view ignores.</summary>
+        public static void Click(string id) => Do(() =>
+        {
+            View view = Find(id);
+            if (view.Enabled)
+            {
+                view.PerformClick();
+            }
+        });
+
+        /// <summary>type ID TEXT: the text of a field, the date of a date picker, hh:mm of a time picker.</summary>
+        public static void Type(string id, string text) => Do(() =>
+        {
+            switch (Find(id))
+            {
+                case DatePicker date: date.DateTime = DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture); break;
+                case TimePicker time:
+                    string[] parts = text.Split(':');
+                    time.CurrentHour = new Java.Lang.Integer(int.Parse(parts[0]));
+                    time.CurrentMinute = new Java.Lang.Integer(int.Parse(parts[1]));
+                    break;
+                case TextView field: field.Text = text; break;
+            }
+        });
+
+        public static void Select(string id, int position) => Do(() => ((Spinner)Find(id)).Select(position));
+
+        public static void Item(string id, int position) => Do(() =>
+        {
+            var list = (AdapterView)Find(id);
+            list.Refresh();
+            list.PerformItemClick(position);
+        });
+
+        public static void Seek(string id, int progress) => Do(() => ((SeekBar)Find(id)).Seek(progress));
+
+        /// <summary>The map on the top screen, if it shows one.</summary>
+        public static Android.Gms.Maps.GoogleMap Map => Top?.ContentView?.FindAll<Android.Gms.Maps.MapView>().FirstOrDefault()?.Map;
+
+        public static IEnumerable<Android.Gms.Maps.Model.Marker> Markers => Map.Markers.Where(m => m.Visible);
+
+        public static void Marker(string title) => Do(() => (Map ?? throw new InvalidOperationException("no map on the screen")).TapMarker(title));
+
+        /// <summary>fix LAT LON BEARING SPEED [PROVIDER]: a position from the receiver, speed in m/s.</summary>
+        public static void Fix(double latitude, double longitude, float bearing, float speed, string provider = "gps") =>
+            Do(() => Locations.Deliver(new Android.Locations.Location(provider) { Latitude = latitude, Longitude = longitude, Bearing = bearing, Speed = speed }));
+
+        /// <summary>back: closes the top dialog, or hands the key to the top activity.</summary>
+        public static void Back() => Do(() =>
+        {
+            Activity top = Top ?? throw new InvalidOperationException("no activity");
+            Dialog dialog = top.Dialogs.LastOrDefault();
+            if (dialog?.Fragment != null)
+            {
+                dialog.Fragment.Dismiss();
+            }
+            else if (dialog != null)
+            {
+                dialog.Dismiss();
+            }
+            else
+            {
+                top.OnBackPressed();
+            }
+        });
+
+        /// <summary>button positive|negative: a touch on a button of the top alert dialog.</summary>
+        public static void Button(string which) => Do(() =>
+        {
+            var alert = Top?.Dialogs.LastOrDefault() as AlertDialog ?? throw new InvalidOperationException("no alert dialog is open");
+            alert.Press(which == "positive" ? DialogButtonType.Positive : DialogButtonType.Negative);
+        });
     }
 }

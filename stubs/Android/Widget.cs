@@ -125,8 +125,28 @@ namespace Android.Widget
 
     public class ProgressBar : View
     {
-        public int Progress { get; set; }
+        int progress;
+
+        /// <summary>Kept in 0 to Max; a change is reported as not made by the user.</summary>
+        public int Progress
+        {
+            get => progress;
+            set => SetProgress(value, false);
+        }
+
         public int Max { get; set; } = 100;
+
+        internal void SetProgress(int value, bool fromUser)
+        {
+            value = Math.Max(0, Math.Min(Max, value));
+            if (value != progress)
+            {
+                progress = value;
+                OnProgressChanged(fromUser);
+            }
+        }
+
+        internal virtual void OnProgressChanged(bool fromUser) { }
 
         protected internal override string Describe() => " " + Progress + "/" + Max + base.Describe();
     }
@@ -143,11 +163,10 @@ namespace Android.Widget
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
 
         /// <summary>A drag of the thumb to a value, as the console's seek command gives it.</summary>
-        public void Seek(int progress)
-        {
-            Progress = Math.Max(0, Math.Min(Max, progress));
-            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { SeekBar = this, Progress = Progress, FromUser = true });
-        }
+        public void Seek(int progress) => SetProgress(progress, true);
+
+        internal override void OnProgressChanged(bool fromUser) =>
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { SeekBar = this, Progress = Progress, FromUser = fromUser });
 
         protected internal override void Apply(string name, string value)
         {

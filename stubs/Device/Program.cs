@@ -50,7 +50,21 @@ class Program
             case "deny": Device.AnswerPermissions(false); break;
             case "sleep": System.Threading.Thread.Sleep(int.Parse(words[1])); Device.Idle(); break;
             case "am" when words.Length > 2 && words[1] == "start": Device.Am(words[2..]); break;
+            case "click": Device.Click(words[1]); break;
+            case "type": Device.Type(words[1], string.Join(" ", words[2..])); break;
+            case "select": Device.Select(words[1], int.Parse(words[2])); break;
+            case "item": Device.Item(words[1], int.Parse(words[2])); break;
+            case "seek": Device.Seek(words[1], int.Parse(words[2])); break;
+            case "menu": Device.ChooseMenuItem(words[1]); break;
+            case "marker": Device.Marker(string.Join(" ", words[1..])); break;
+            case "back": Device.Back(); break;
+            case "button": Device.Button(words[1]); break;
+            case "fix":
+                Device.Fix(Number(words[1]), Number(words[2]), (float)Number(words[3]), (float)Number(words[4]), words.Length > 5 ? words[5] : "gps");
+                break;
             default: throw new ArgumentException("unknown command: " + string.Join(" ", words));
         }
     }
+
+    static double Number(string text) => double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 }

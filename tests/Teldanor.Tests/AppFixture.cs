@@ -26,6 +26,21 @@ namespace Teldanor.Tests
             Device.Launch();
         }
 
+        /// <summary>The map screen opened over the main screen, with the app's settings as new.</summary>
+        public static Teldanor.MobileNav.gm OpenMap()
+        {
+            string prefs = Path.Combine(Device.Folder, "prefs");
+            if (Directory.Exists(prefs))
+            {
+                Directory.Delete(prefs, true);
+            }
+            StartGranted();
+            Device.Am(new[] { "Teldanor.MobileNav.gm" });
+            return (Teldanor.MobileNav.gm)Device.Top;
+        }
+
+        public static string Text(string id) => ((Android.Widget.TextView)Device.Find(id)).Text;
+
         /// <summary>Waits for work the app posted to the UI thread or to timers.</summary>
         public static void WaitFor(Func<bool> condition, int ms = 10000)
         {

@@ -47,7 +47,7 @@ namespace Teldanor.MobileNav
         private List<string> regionTitlesList;
         private List<string> anchorPortsTitlesList;
 
-        private string DbFolder = Teldanor.Mobile.MobileNav.Global.TeldanorFolder.AbsolutePath + "/Db/";
+        private string DbFolder = Teldanor.Mobile.MobileNav.Global.TeldanorFolder.AbsolutePath + "/db/";
 
         string activeTab = "regions";
         public PickPlaceDialogFragment(string tab)

@@ -76,7 +76,7 @@ namespace Teldanor.MobileNav.AIS
 
             TeldanorFolder = Global.TeldanorFolder.AbsolutePath + "/";
             // ShipTypeDb in SetAisInfo opens its database from this folder.
-            dbfolder = TeldanorFolder + "Db/";
+            dbfolder = TeldanorFolder + "db/";
 
             View view = inflater.Inflate(Resource.Layout.layoutAisInfo, container, true);
             aisInfoMmsiList = view.FindViewById<ListView>(Resource.Id.aisInfoMmsiList);
