@@ -134,6 +134,8 @@ namespace Android.Content
             return this;
         }
 
+        public bool HasExtra(string name) => Extras.Values.ContainsKey(name);
+
         public string GetStringExtra(string name) => Extras.Get<string>(name, null);
         public int GetIntExtra(string name, int defaultValue) => Extras.Get(name, defaultValue);
         public bool GetBooleanExtra(string name, bool defaultValue) => Extras.Get(name, defaultValue);

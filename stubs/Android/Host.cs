@@ -175,6 +175,19 @@ namespace AndroidHost
                 return;
             }
             Type type = intent.Component;
+            Activity running = Activities.FirstOrDefault(a => a.GetType() == type);
+            if (running != null && intent.Flags.HasFlag(ActivityFlags.ReorderToFront))
+            {
+                // The running screen comes to the front and hears of the new intent.
+                from?.OnPause();
+                Activities.Remove(running);
+                Activities.Add(running);
+                running.OnNewIntent(intent);
+                running.OnStart();
+                running.OnResume();
+                from?.OnStop();
+                return;
+            }
             Activity activity = (Activity)Activator.CreateInstance(type);
             activity.Intent = intent;
             from?.OnPause();
@@ -404,13 +417,16 @@ namespace AndroidHost
             }
         }
 
-        /// <summary>The visible view with this id name: in the top dialog first, then the activity.</summary>
+        /// <summary>
+        /// The visible view with this id name: in the top dialog first, then the activity. A view
+        /// made in code has no id; its type name (EditText, ListView) finds it.
+        /// </summary>
         public static View Find(string id)
         {
-            int number = Resources.Id("Id", id);
+            int number = Resources.Has("Id", id) ? Resources.Id("Id", id) : View.NoId;
             Activity top = Top ?? throw new InvalidOperationException("no activity");
             IEnumerable<View> roots = top.Dialogs.Select(d => d.ContentView).Reverse().Append(top.ContentView).Where(v => v != null);
-            return roots.Select(r => r.FindAll<View>().FirstOrDefault(v => v.Id == number && Shown(v))).FirstOrDefault(v => v != null)
+            return roots.Select(r => r.FindAll<View>().FirstOrDefault(v => (number == View.NoId ? v.GetType().Name == id : v.Id == number) && Shown(v))).FirstOrDefault(v => v != null)
                 ?? throw new ArgumentException("no visible view " + id);
         }
 

@@ -34,6 +34,8 @@ namespace AndroidHost
         public static int Id(string kind, string name) =>
             Class(kind).TryGetValue(name, out int id) ? id : throw new KeyNotFoundException($"Resource.{kind}.{name} is not in Resource.Designer.cs");
 
+        public static bool Has(string kind, string name) => Class(kind).ContainsKey(name);
+
         public static string Name(string kind, int id) =>
             Class(kind).FirstOrDefault(p => p.Value == id).Key ?? Android.Resource.Name(id) ?? id.ToString();
 

@@ -16,7 +16,7 @@ namespace Teldanor.Mobile {
 
         private static App current;
 		public static App Current {
-            get { return current; }
+            get { return current ?? (current = new App()); }
 		}
 
         public event EventHandler<ServiceConnectedEventArgs> LocationServiceConnected = delegate { };

@@ -1684,6 +1684,10 @@ namespace Teldanor.MobileNav {
 			public const int zoomIn = 2131034550;
 
 			public const int zoomOut = 2131034551;
+
+			public const int menuGoToLatLon = 2131034552;
+
+			public const int menuJumpTo = 2131034553;
 			
 			static Id() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();

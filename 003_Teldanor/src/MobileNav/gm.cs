@@ -673,6 +673,13 @@ namespace Teldanor.MobileNav
 			pos.Sog = currSOG;
 
 			SetNewLocationCriteria(Accuracy.Fine, Power.High);
+
+			// The first time the screen opens, a position handed in by the caller is shown too.
+			if (justOpenedActivity && Intent.HasExtra("lat"))
+			{
+				ReopenedActivitySetup();
+			}
+			justOpenedActivity = false;
 		}
 
 		protected override void OnStop()
