@@ -37,6 +37,8 @@ namespace Android.Content
         public virtual bool StopService(Intent name) => Device.StopService(name.Component);
 
         public bool BindService(Intent service, IServiceConnection conn, Bind flags) => Device.BindService(service, conn, flags);
+
+        public void UnbindService(IServiceConnection conn) => Device.UnbindService(conn);
     }
 
     public enum FileCreationMode

@@ -232,6 +232,8 @@ namespace AndroidHost
 
         public static readonly Android.Locations.LocationManager Locations = new Android.Locations.LocationManager();
         static readonly Dictionary<Type, Service> services = new Dictionary<Type, Service>();
+        static readonly HashSet<Type> started = new HashSet<Type>();
+        static readonly List<(Type Service, IServiceConnection Connection)> bindings = new List<(Type, IServiceConnection)>();
         static int startId;
         static PopupMenu popup;
 
@@ -256,23 +258,42 @@ namespace AndroidHost
         /// <summary>Creates the service once, then hands it each start (OnStartCommand).</summary>
         internal static ComponentName StartService(Intent intent)
         {
-            Run(() => Running(intent.Component, true).OnStartCommand(intent, 0, ++startId));
+            Run(() =>
+            {
+                started.Add(intent.Component);
+                Running(intent.Component, true).OnStartCommand(intent, 0, ++startId);
+            });
             return new ComponentName(intent.Component);
         }
 
+        /// <summary>A started service ends once it is stopped and no connection is bound to it.</summary>
         internal static bool StopService(Type type)
         {
             bool stopped = false;
             Run(() =>
             {
-                if (services.Remove(type, out Service service))
-                {
-                    service.OnDestroy();
-                    stopped = true;
-                }
+                stopped = started.Remove(type);
+                EndIfUnused(type);
             });
             return stopped;
         }
+
+        static void EndIfUnused(Type type)
+        {
+            if (!started.Contains(type) && !bindings.Any(b => b.Service == type) && services.Remove(type, out Service service))
+            {
+                service.OnDestroy();
+            }
+        }
+
+        internal static void UnbindService(IServiceConnection connection) => Run(() =>
+        {
+            foreach (var binding in bindings.Where(b => b.Connection == connection).ToList())
+            {
+                bindings.Remove(binding);
+                EndIfUnused(binding.Service);
+            }
+        });
 
         /// <summary>The connection hears of the service's binder on the UI thread, after the call.</summary>
         internal static bool BindService(Intent intent, IServiceConnection connection, Bind flags)
@@ -282,6 +303,7 @@ namespace AndroidHost
                 Service service = Running(intent.Component, flags.HasFlag(Bind.AutoCreate));
                 if (service != null)
                 {
+                    bindings.Add((intent.Component, connection));
                     connection.OnServiceConnected(new ComponentName(intent.Component), service.OnBind(intent));
                 }
             });
@@ -497,6 +519,37 @@ namespace AndroidHost
                 top.OnBackPressed();
             }
         });
+
+        /// <summary>
+        /// rotate: the top dialog, or else the top activity, is made anew from the state it saved,
+        /// as after a turn of the device. The state goes through a parcel, as Android keeps it.
+        /// </summary>
+        public static void Rotate() => Do(() =>
+        {
+            Activity top = Top ?? throw new InvalidOperationException("no activity");
+            var state = new Android.OS.Bundle();
+            if (top.Dialogs.LastOrDefault()?.Fragment is Android.Support.V4.App.DialogFragment fragment)
+            {
+                fragment.OnSaveInstanceState(state);
+                fragment.Dismiss();
+                var fresh = (Android.Support.V4.App.DialogFragment)Activator.CreateInstance(fragment.GetType());
+                fresh.Show(fragment.FragmentManager, state.Parcelled());
+                return;
+            }
+            top.OnSaveInstanceState(state);
+            top.OnPause();
+            Destroy(top);
+            var activity = (Activity)Activator.CreateInstance(top.GetType());
+            activity.Intent = top.Intent;
+            Activities.Add(activity);
+            activity.OnCreate(state.Parcelled());
+            activity.OnStart();
+            activity.OnResume();
+        });
+
+        /// <summary>prefs FILE KEY VALUE: a setting, as the app's own preferences hold it.</summary>
+        public static void Prefs(string file, string key, string value) =>
+            Application.Context.GetSharedPreferences(file, FileCreationMode.Private).Edit().PutString(key, value).Commit();
 
         /// <summary>button positive|negative: a touch on a button of the top alert dialog.</summary>
         public static void Button(string which) => Do(() =>

@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using AndroidHost;
@@ -22,6 +24,29 @@ namespace Android.OS
         public string GetString(string key) => Get<string>(key, null);
         public double GetDouble(string key) => Get(key, 0.0);
         public System.Collections.IList GetParcelableArrayList(string key) => Get<System.Collections.IList>(key, null);
+
+        /// <summary>
+        /// The bundle as it comes back from a parcel: each parcelable is written and read back
+        /// through its type's CREATOR.
+        /// </summary>
+        internal Bundle Parcelled()
+        {
+            var copy = new Bundle();
+            foreach (var pair in Values)
+            {
+                copy.Values[pair.Key] = pair.Value is IList<IParcelable> list ? list.Select(Unparcel).ToList() : pair.Value;
+            }
+            return copy;
+        }
+
+        static IParcelable Unparcel(IParcelable item)
+        {
+            var parcel = new Parcel();
+            item.WriteToParcel(parcel, ParcelableWriteFlags.None);
+            MethodInfo creator = item.GetType().GetMethods(BindingFlags.Public | BindingFlags.Static)
+                .First(m => m.GetCustomAttribute<Java.Interop.ExportFieldAttribute>()?.Name == "CREATOR");
+            return (IParcelable)((IParcelableCreator)creator.Invoke(null, null)).CreateFromParcel(parcel);
+        }
     }
 
     public interface IBinder { }

@@ -39,6 +39,8 @@ class Program
             }
             Console.Write(Device.Screen());
         }
+        // The app's own threads end with its process, as on the device.
+        Environment.Exit(0);
     }
 
     static void Command(string[] words)
@@ -58,6 +60,8 @@ class Program
             case "menu": Device.ChooseMenuItem(words[1]); break;
             case "marker": Device.Marker(string.Join(" ", words[1..])); break;
             case "back": Device.Back(); break;
+            case "rotate": Device.Rotate(); break;
+            case "prefs": Device.Prefs(words[1], words[2], string.Join(" ", words[3..])); break;
             case "button": Device.Button(words[1]); break;
             case "fix":
                 Device.Fix(Number(words[1]), Number(words[2]), (float)Number(words[3]), (float)Number(words[4]), words.Length > 5 ? words[5] : "gps");

@@ -39,6 +39,20 @@ namespace Teldanor.Tests
             return (Teldanor.MobileNav.gm)Device.Top;
         }
 
+        /// <summary>The main screen, its no-charts dialog closed.</summary>
+        public static Teldanor.MobileNav.MainActivity OpenMain()
+        {
+            StartGranted();
+            Device.Back();
+            return (Teldanor.MobileNav.MainActivity)Device.Top;
+        }
+
+        public static void Menu(string item)
+        {
+            Device.Click("tbtnMenu");
+            Device.ChooseMenuItem(item);
+        }
+
         public static string Text(string id) => ((Android.Widget.TextView)Device.Find(id)).Text;
 
         /// <summary>Waits for work the app posted to the UI thread or to timers.</summary>

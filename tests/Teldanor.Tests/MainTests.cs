@@ -17,20 +17,6 @@ namespace Teldanor.Tests
     [Collection("app")]
     public class MainTests
     {
-        /// <summary>The main screen, its no-charts dialog closed.</summary>
-        private static MainActivity OpenMain()
-        {
-            StartGranted();
-            Device.Back();
-            return (MainActivity)Device.Top;
-        }
-
-        private static void Menu(string item)
-        {
-            Device.Click("tbtnMenu");
-            Device.ChooseMenuItem(item);
-        }
-
         private static RoutePlan Route(MainActivity main) =>
             (RoutePlan)typeof(MainActivity).GetField("routePlan", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
 

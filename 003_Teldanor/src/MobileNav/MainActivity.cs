@@ -13,6 +13,8 @@ using System.Globalization;
 using System.IO;
 using ParseViewerData;
 using Teldanor.Mobile;
+using Teldanor.Mobile.AIS;
+using Teldanor.MobileNav.AIS;
 using Teldanor.Mobile.Common;
 using Teldanor.Mobile.MobileNav;
 using Teldanor.Mobile.Route;
@@ -44,6 +46,8 @@ namespace Teldanor.MobileNav
         }
 
         static MainActivity shown;
+        AisService aisService;
+        AisServiceConnection aisConnection;
         RoutePlan routePlan;
         Positie currentPosition;
 
@@ -172,6 +176,24 @@ namespace Teldanor.MobileNav
             {
                 routePlan.ClearRoute(this);
             }
+            else if (itemId == Resource.Id.tbtnAIS)
+            {
+                if (aisService == null)
+                {
+                    aisConnection = new AisServiceConnection(this);
+                    BindService(new Intent(this, typeof(AisService)), aisConnection, Bind.AutoCreate);
+                }
+                else
+                {
+                    UnbindService(aisConnection);
+                    StopService(new Intent(this, typeof(AisService)));
+                    aisService = null;
+                }
+            }
+            else if (itemId == Resource.Id.tbtnAisInfo && aisService != null)
+            {
+                new AisInfoDialog { ListItems = aisService.AisDataItems() }.Show(SupportFragmentManager, "dialog");
+            }
             else if (itemId == Resource.Id.tbtnSimulate)
             {
                 if (Global.GpsSimulator.SimActive)
@@ -184,6 +206,35 @@ namespace Teldanor.MobileNav
                 }
                 Global.GpsSimulator.SimActive = !Global.GpsSimulator.SimActive;
             }
+        }
+
+        /// <summary>
+        /// The AIS service is bound first and started once it is here, so that it reads VDM and
+        /// VDO sentences from the first one on; its feed is set in the AisSettings preferences.
+        /// </summary>
+        internal void AisServiceConnected(AisService service)
+        {
+            aisService = service;
+            service.AllowVDM = true;
+            service.AllowVDO = true;
+            bool reported = false;
+            service.TCIPCommError += (sender, args) => RunOnUiThread(() =>
+            {
+                if (!reported)
+                {
+                    Toast.MakeText(this, args.Message, ToastLength.Long).Show();
+                }
+                reported = true;
+            });
+
+            ISharedPreferences settings = GetSharedPreferences("AisSettings", FileCreationMode.Private);
+            Intent intent = new Intent(this, typeof(AisService));
+            intent.PutExtra("host", settings.GetString("host", null));
+            intent.PutExtra("port", int.Parse(settings.GetString("port", "0"), CultureInfo.InvariantCulture));
+            intent.PutExtra("range", int.Parse(settings.GetString("range", "100"), CultureInfo.InvariantCulture));
+            intent.PutExtra("dbpath", Global.TeldanorFolder.AbsolutePath + "/db");
+            intent.PutExtra("storeInDb", settings.GetString("storeInDb", "false") == "true");
+            StartService(intent);
         }
 
         void ShowGoToLatLonDialog()

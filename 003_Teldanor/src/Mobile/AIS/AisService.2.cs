@@ -45,8 +45,7 @@ namespace Teldanor.Mobile.AIS
 
 		public void OnServiceConnected(ComponentName name, IBinder service)
 		{
-
-
+			activity.AisServiceConnected(((AisServiceBinder)service).GetAisService());
 		}
 
 		public void OnServiceDisconnected(ComponentName name)

@@ -165,7 +165,7 @@ namespace Teldanor.Mobile.AIS
 					AisVDMMessage voy = null;
 					try
 					{
-						voy = null;
+						voy = Parser.ParseVDM(args.NmeaSentence);
 						if (voy != null)
 						{
 							mess0 = voy.DecodedMessage;
@@ -350,7 +350,7 @@ namespace Teldanor.Mobile.AIS
 			{
 				Position from = new Position(((AisMessage_1_2_3)mess0).Latitude, ((AisMessage_1_2_3)mess0).Longitude);
 				Position to = new Position(Vdo.Latitude, Vdo.Longitude);
-				if (posHandler.CalculateDistance(from, to, DistanceType.Kilometers) > RANGE)
+				if (posHandler.CalculateDistance(from, to, DistanceType.Kilometers) > FRange)
 				{
 					Status = false;
 				}

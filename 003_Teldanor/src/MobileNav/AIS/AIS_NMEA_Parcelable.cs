@@ -141,8 +141,6 @@ namespace Teldanor.MobileNav.AIS {
         this.Height = inp.ReadInt();
         this.Eta = inp.ReadString();
         this.Persons = inp.ReadInt();
-        // This read must stay in step with the matching write in WriteToParcel, which uses
-        // WriteInt for this field.
         this.DangerousCargo = Convert.ToByte(inp.ReadByte());
         this.Loaded = Convert.ToByte(inp.ReadByte());
         this.Update = inp.ReadString();
@@ -192,7 +190,7 @@ namespace Teldanor.MobileNav.AIS {
             dest.WriteInt(this.Height);
             dest.WriteString(this.Eta);
             dest.WriteInt(this.Persons);
-            dest.WriteInt(this.DangerousCargo);
+            dest.WriteByte(Convert.ToSByte(this.DangerousCargo));
             dest.WriteByte(Convert.ToSByte(this.Loaded));
             dest.WriteString(this.Update);
 

@@ -231,8 +231,7 @@ namespace Teldanor.MobileNav.AIS
             txtWidth.Text = selectedItem.Width.ToString();
             txtLength.Text = selectedItem.Lenght.ToString();
             txtLat.Text = Converters.ToLatitudeString(selectedItem.Latitude);
-            // Longitude is formatted with the latitude converter.
-            txtLon.Text = Converters.ToLatitudeString(selectedItem.Longitude);
+            txtLon.Text = Converters.ToLongitudeString(selectedItem.Longitude);
             txtCog.Text = Converters.ToCogString(selectedItem.Cog);
             txtSog.Text = Converters.ToSogString(selectedItem.Sog);
             txtRot.Text = Converters.ToRotString(selectedItem.Rot);
