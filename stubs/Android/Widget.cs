@@ -215,6 +215,7 @@ namespace Android.Widget
     public interface IAdapter
     {
         int Count { get; }
+        Java.Lang.Object GetItem(int position);
         View GetView(int position, View convertView, ViewGroup parent);
     }
 
@@ -258,6 +259,7 @@ namespace Android.Widget
 
         public override int Count => objects.Count;
         public override T this[int position] => objects[position];
+        public override Java.Lang.Object GetItem(int position) => new Java.Lang.String(objects[position]?.ToString());
         public override long GetItemId(int position) => position;
 
         public override View GetView(int position, View convertView, ViewGroup parent)
@@ -343,8 +345,7 @@ namespace Android.Widget
 
         internal override IAdapter RawAdapter => Adapter;
 
-        public Java.Lang.Object SelectedItem =>
-            Adapter is BaseAdapter adapter && SelectedItemPosition < adapter.Count ? new Java.Lang.String(((TextView)adapter.GetView(SelectedItemPosition, null, this).FindAll<TextView>().First()).Text) : null;
+        public Java.Lang.Object SelectedItem => SelectedItemPosition < Adapter?.Count ? Adapter.GetItem(SelectedItemPosition) : null;
 
         public void SetSelection(int position) => SelectedItemPosition = position;
 

@@ -474,8 +474,8 @@ namespace Teldanor.MobileNav
 			editor.PutInt("navStat", spNavStat.SelectedItemPosition);
 			editor.PutInt("assTugs", Convert.ToInt32(txtAssistingTugs.Text));
 			editor.PutString("blueSign", txtStatusBlueSign.Text);
-			editor.PutInt("shipTypeImo", spShipTypeImo.SelectedItemPosition);
-			editor.PutInt("shipTypeEri", spShipTypeEri.SelectedItemPosition);
+			editor.PutInt("shipTypeImo", savedAisVoyage.ShipTypeImo);
+			editor.PutInt("shipTypeEri", savedAisVoyage.ShipTypeEri);
 			editor.PutInt("hazardousCargo", spHazardousCargo.SelectedItemPosition);
 			editor.PutInt("loaded", spLoaded.SelectedItemPosition);
 			editor.PutInt("crew", Convert.ToInt32(txtCrew.Text));

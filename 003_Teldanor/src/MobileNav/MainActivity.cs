@@ -47,6 +47,9 @@ namespace Teldanor.MobileNav
 
         static MainActivity shown;
         AisService aisService;
+        AisTransponderService transponderService;
+        Action<AisTransponderService> transponderJob;
+        Action transponderDone;
         AisServiceConnection aisConnection;
         RoutePlan routePlan;
         Positie currentPosition;
@@ -194,6 +197,27 @@ namespace Teldanor.MobileNav
             {
                 new AisInfoDialog { ListItems = aisService.AisDataItems() }.Show(SupportFragmentManager, "dialog");
             }
+            else if (itemId == Resource.Id.aisVoyageSettingsItem)
+            {
+                CustomAisVoyageSettingsDialog dialog = new CustomAisVoyageSettingsDialog();
+                dialog.OkAisVoyageSettingsPressed += (sender, args) => UseTransponder(service =>
+                {
+                    service.AisVoyageData = args.aisVoyage;
+                    transponderDone = null;
+                    service.WriteToTransponder();
+                });
+                dialog.LoadAisVoyageSettingsPressed += (sender, args) => UseTransponder(service =>
+                {
+                    service.AisVoyageData = args.aisVoyage;
+                    transponderDone = () =>
+                    {
+                        dialog.aisVoyage = args.aisVoyage;
+                        dialog.initializeSettings();
+                    };
+                    service.ReadFromTransponder();
+                });
+                dialog.Show(SupportFragmentManager, "dialog");
+            }
             else if (itemId == Resource.Id.tbtnSimulate)
             {
                 if (Global.GpsSimulator.SimActive)
@@ -235,6 +259,35 @@ namespace Teldanor.MobileNav
             intent.PutExtra("dbpath", Global.TeldanorFolder.AbsolutePath + "/db");
             intent.PutExtra("storeInDb", settings.GetString("storeInDb", "false") == "true");
             StartService(intent);
+        }
+
+        /// <summary>
+        /// Starts the transponder service on the address in the TransponderSettings preferences
+        /// and hands it the job once it is bound.
+        /// </summary>
+        void UseTransponder(Action<AisTransponderService> job)
+        {
+            ISharedPreferences settings = GetSharedPreferences("TransponderSettings", FileCreationMode.Private);
+            Intent intent = new Intent(this, typeof(AisTransponderService));
+            intent.PutExtra("host", settings.GetString("host", null));
+            intent.PutExtra("port", int.Parse(settings.GetString("port", "0"), CultureInfo.InvariantCulture));
+            StartService(intent);
+            transponderJob = job;
+            if (transponderService != null)
+            {
+                job(transponderService);
+            }
+            else
+            {
+                BindService(intent, new AisTransponderServiceConnection(this), Bind.AutoCreate);
+            }
+        }
+
+        internal void TransponderServiceConnected(AisTransponderService service)
+        {
+            transponderService = service;
+            service.EndService += sender => RunOnUiThread(() => transponderDone?.Invoke());
+            transponderJob(service);
         }
 
         void ShowGoToLatLonDialog()

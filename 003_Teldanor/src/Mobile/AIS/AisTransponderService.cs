@@ -42,6 +42,7 @@ namespace Teldanor.Mobile.AIS
 		{
 			if (service is AisTransponderServiceBinder)
 			{
+				activity.TransponderServiceConnected(((AisTransponderServiceBinder)service).GetAisTransponderService());
 				if (ServiceConnection != null)
 				{
 					ServiceConnection(this);
@@ -115,7 +116,7 @@ namespace Teldanor.Mobile.AIS
 		/// </summary>
 		public void WriteToTransponder()
 		{
-			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData);
+			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
 			doStuffFlag = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
@@ -130,16 +131,20 @@ namespace Teldanor.Mobile.AIS
 		}
 
 		/// <summary>
-		/// Polling runs on its own thread with no end event; each call builds a new comm object
-		/// from the current voyage data.
+		/// Polling runs on its own thread and, like a push, ends with EndService on that thread;
+		/// each call builds a new comm object from the current voyage data.
 		/// </summary>
 		internal void ReadFromTransponder()
 		{
-			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData);
+			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
 			doStuffFlag = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
 				aisTransponderComm.PollForData();
+				if (EndService != null)
+				{
+					EndService(this);
+				}
 			})).Start();
 		}
 
