@@ -79,6 +79,9 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
 
 		public RegionManager()
 		{
+			// The navigation server's address is a setting, with the address above as its default.
+			serverUrl = Android.App.Application.Context.GetSharedPreferences("ServerSettings", FileCreationMode.Private).GetString("serverUrl", serverUrl);
+
 			//making accessible the charts folder in the tablet
 			dir = Global.TeldanorFolder; //z.B.: /storage/emulated/0/Android/data/Teldanor/files/
 
