@@ -171,13 +171,9 @@ namespace Android.App
 
         public void SetContentView(int layoutResID) => ContentView = AndroidHost.Resources.Inflate(layoutResID);
 
-        public void SetContentView(View view) => ContentView = view;
-
         public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
 
         public void SetTitle(int titleId) => Window.SetTitle(AndroidHost.Resources.GetString(titleId));
-
-        public void SetTitle(string title) => Window.SetTitle(title);
 
         public virtual void Show() => Owner.Dialogs.Add(this);
 

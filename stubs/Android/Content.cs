@@ -16,7 +16,6 @@ namespace Android.Content
         public const string LocationService = "location";
         public const string ConnectivityService = "connectivity";
 
-        public Context ApplicationContext => this;
         public Res.Resources Resources { get; } = new Res.Resources();
 
         public virtual void StartActivity(Intent intent) => Device.StartActivity(null, intent);
@@ -74,15 +73,7 @@ namespace Android.Content
         public int Which { get; }
     }
 
-    public class ComponentName : Java.Lang.Object
-    {
-        public ComponentName(Type type)
-        {
-            ClassName = type.FullName;
-        }
-
-        public string ClassName { get; }
-    }
+    public class ComponentName : Java.Lang.Object { }
 
     public interface IServiceConnection
     {

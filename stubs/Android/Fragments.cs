@@ -109,7 +109,7 @@ namespace Android.Support.V4.App
             OnCreate(savedInstanceState);
             var content = new Android.Widget.FrameLayout();
             View view = OnCreateView(new LayoutInflater(), content, savedInstanceState);
-            Dialog.SetContentView(view == content ? content : view ?? content);
+            Dialog.ContentView = view ?? content;
             Dialog.Fragment = this;
             Dialog.Show();
             OnResume();

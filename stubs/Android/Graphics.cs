@@ -6,7 +6,6 @@ namespace Android.Graphics
 {
     public struct Color
     {
-        public int ToArgb() => argb;
         readonly int argb;
 
         Color(int argb)
@@ -31,14 +30,11 @@ namespace Android.Graphics
         public override string ToString() => "#" + argb.ToString("X8");
     }
 
-    public class Bitmap : Java.Lang.Object
-    {
-        internal byte[] Data;
-    }
+    public class Bitmap : Java.Lang.Object { }
 
     public static class BitmapFactory
     {
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => new Bitmap { Data = data[offset..(offset + length)] };
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => new Bitmap();
     }
 }
 

@@ -263,7 +263,7 @@ namespace AndroidHost
                 started.Add(intent.Component);
                 Running(intent.Component, true).OnStartCommand(intent, 0, ++startId);
             });
-            return new ComponentName(intent.Component);
+            return new ComponentName();
         }
 
         /// <summary>A started service ends once it is stopped and no connection is bound to it.</summary>
@@ -304,7 +304,7 @@ namespace AndroidHost
                 if (service != null)
                 {
                     bindings.Add((intent.Component, connection));
-                    connection.OnServiceConnected(new ComponentName(intent.Component), service.OnBind(intent));
+                    connection.OnServiceConnected(new ComponentName(), service.OnBind(intent));
                 }
             });
             return true;

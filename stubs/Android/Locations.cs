@@ -116,35 +116,16 @@ namespace Android.Locations
 
     public class ProviderEnabledEventArgs : EventArgs
     {
-        public ProviderEnabledEventArgs(string provider)
-        {
-            Provider = provider;
-        }
-
-        public string Provider { get; }
+        public ProviderEnabledEventArgs(string provider) { }
     }
 
     public class ProviderDisabledEventArgs : EventArgs
     {
-        public ProviderDisabledEventArgs(string provider)
-        {
-            Provider = provider;
-        }
-
-        public string Provider { get; }
+        public ProviderDisabledEventArgs(string provider) { }
     }
 
     public class StatusChangedEventArgs : EventArgs
     {
-        public StatusChangedEventArgs(string provider, Availability status, Bundle extras)
-        {
-            Provider = provider;
-            Status = status;
-            Extras = extras;
-        }
-
-        public string Provider { get; }
-        public Availability Status { get; }
-        public Bundle Extras { get; }
+        public StatusChangedEventArgs(string provider, Availability status, Bundle extras) { }
     }
 }

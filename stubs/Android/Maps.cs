@@ -194,14 +194,11 @@ namespace Android.Gms.Maps.Model
         }
     }
 
-    public class BitmapDescriptor : Java.Lang.Object
-    {
-        internal int ResourceId;
-    }
+    public class BitmapDescriptor : Java.Lang.Object { }
 
     public static class BitmapDescriptorFactory
     {
-        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor { ResourceId = resourceId };
+        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor();
     }
 
     public class MarkerOptions : Java.Lang.Object
@@ -210,7 +207,6 @@ namespace Android.Gms.Maps.Model
         internal string Title;
         internal float Rotation;
         internal bool IsVisible = true;
-        internal BitmapDescriptor Icon;
 
         public MarkerOptions SetPosition(LatLng latlng)
         {
@@ -224,11 +220,7 @@ namespace Android.Gms.Maps.Model
             return this;
         }
 
-        public MarkerOptions InvokeIcon(BitmapDescriptor icon)
-        {
-            Icon = icon;
-            return this;
-        }
+        public MarkerOptions InvokeIcon(BitmapDescriptor icon) => this;
 
         public MarkerOptions InvokeRotation(float rotation)
         {

@@ -119,8 +119,6 @@ namespace Android.OS
     {
         public static Java.IO.File DataDirectory { get; } = new Java.IO.File("/data");
 
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Device.ExternalStorage);
-
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(Device.ExternalStorage, type);
     }
 
@@ -174,21 +172,7 @@ namespace Java.Interop
 
 namespace Android.Text
 {
-    public class TextChangedEventArgs : EventArgs
-    {
-        public TextChangedEventArgs(string text, int start, int before, int after)
-        {
-            Text = text;
-            Start = start;
-            BeforeCount = before;
-            AfterCount = after;
-        }
-
-        public string Text { get; }
-        public int Start { get; }
-        public int BeforeCount { get; }
-        public int AfterCount { get; }
-    }
+    public class TextChangedEventArgs : EventArgs { }
 
     public class AfterTextChangedEventArgs : EventArgs { }
 }

@@ -40,9 +40,8 @@ namespace Android.Widget
 
         public void SetText(string value, BufferType type)
         {
-            string before = text;
             text = value ?? "";
-            TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, before.Length, text.Length));
+            TextChanged?.Invoke(this, new TextChangedEventArgs());
             AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
         }
 
@@ -155,9 +154,7 @@ namespace Android.Widget
     {
         public class ProgressChangedEventArgs : EventArgs
         {
-            public SeekBar SeekBar { get; set; }
             public int Progress { get; set; }
-            public bool FromUser { get; set; }
         }
 
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
@@ -166,7 +163,7 @@ namespace Android.Widget
         public void Seek(int progress) => SetProgress(progress, true);
 
         internal override void OnProgressChanged(bool fromUser) =>
-            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { SeekBar = this, Progress = Progress, FromUser = fromUser });
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs { Progress = Progress });
 
         protected internal override void Apply(string name, string value)
         {
@@ -275,18 +272,12 @@ namespace Android.Widget
     {
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            public ItemClickEventArgs(int position)
             {
-                Parent = parent;
-                View = view;
                 Position = position;
-                Id = id;
             }
 
-            public AdapterView Parent { get; }
-            public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
@@ -296,8 +287,7 @@ namespace Android.Widget
         /// <summary>A touch on row N, as the console's item command gives it.</summary>
         public virtual void PerformItemClick(int position)
         {
-            View row = Children.Count > position ? Children[position] : null;
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, row, position, position));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
         }
 
         /// <summary>The rows are built again from the adapter whenever the screen is drawn.</summary>
