@@ -72,21 +72,28 @@ namespace Teldanor.Tests
             "!AIVDM,1,1,,B,83aEOK0j2d<dte=Mej:8q?aB7lp0,5*45",
         };
 
-        /// <summary>Turns AIS on from the main menu with the feed's address in the settings.</summary>
-        private static TcpClient StartAis(Feed feed, bool storeInDb = false)
+        /// <summary>
+        /// Turns AIS on from the main menu with a feed of the test's own in the settings, runs the
+        /// test on the feed's connection and turns AIS off again.
+        /// </summary>
+        private static void WithAis(Action<Feed, TcpClient> test, bool storeInDb = false)
         {
+            using var feed = new Feed();
             OpenMain();
             Device.Prefs("AisSettings", "host", "127.0.0.1");
             Device.Prefs("AisSettings", "port", feed.Port.ToString());
             Device.Prefs("AisSettings", "storeInDb", storeInDb ? "true" : "false");
             Menu("tbtnAIS");
-            return feed.Accept();
-        }
-
-        private static void StopAis()
-        {
-            Menu("tbtnAIS");
-            Assert.Null(Device.Service<AisService>());
+            try
+            {
+                using TcpClient client = feed.Accept();
+                test(feed, client);
+            }
+            finally
+            {
+                Menu("tbtnAIS");
+                Assert.Null(Device.Service<AisService>());
+            }
         }
 
         private static AIS_NMEA Target(string mmsi) => Device.Service<AisService>().AisDataItems().FirstOrDefault(t => t.UserId == mmsi);
@@ -94,9 +101,7 @@ namespace Teldanor.Tests
         [Fact]
         public void TargetsFromTheFeedAreDecodedAndKeptWithinRange()
         {
-            using var feed = new Feed();
-            using TcpClient client = StartAis(feed);
-            try
+            WithAis((feed, client) =>
             {
                 Feed.Send(client, Sentences);
                 WaitFor(() => Target("244670316")?.Depth > 0);
@@ -110,19 +115,13 @@ namespace Teldanor.Tests
                 // A later report from beyond the range drops the target.
                 Feed.Send(client, new[] { Feed.Position(211234560, 52.5, 4.9) });
                 WaitFor(() => Target("211234560") == null);
-            }
-            finally
-            {
-                StopAis();
-            }
+            });
         }
 
         [Fact]
         public void TheTargetDialogShowsTypeNamesAndSurvivesRecreation()
         {
-            using var feed = new Feed();
-            using TcpClient client = StartAis(feed);
-            try
+            WithAis((feed, client) =>
             {
                 Feed.Send(client, Sentences);
                 WaitFor(() => Target("244670316")?.Depth > 0);
@@ -139,57 +138,39 @@ namespace Teldanor.Tests
                 Func<string, IEnumerable<string>> fields = screen => screen.Split('\n').Where(l => l.StartsWith("  txt") || l.StartsWith("  lbl"));
                 Assert.Equal(fields(before), fields(after));
                 Assert.Contains("txtLoaded TextView \"Loaded\"", after);
-            }
-            finally
-            {
-                StopAis();
-            }
+            });
         }
 
         [Fact]
         public void StoredInTheDatabaseTheTargetsAreInAisDb()
         {
-            using var feed = new Feed();
-            using TcpClient client = StartAis(feed, storeInDb: true);
-            try
+            WithAis((feed, client) =>
             {
                 Feed.Send(client, Sentences);
                 using var db = new SQLiteConnection(AppFolder + "/db/ais.db", SQLiteOpenFlags.ReadOnly);
                 WaitFor(() => db.Table<AIS_NMEA>().Where(t => t.UserId == "211234560" && t.Name != null).Count() == 1);
                 Assert.Equal("RIJNSTROOM", db.Table<AIS_NMEA>().First(t => t.UserId == "244670316").Name);
                 Assert.Empty(Device.Service<AisService>().AisDataItems());
-            }
-            finally
-            {
-                StopAis();
-            }
+            }, storeInDb: true);
         }
 
         [Fact]
         public void TheTargetListKeepsTheNewest500()
         {
-            using var feed = new Feed();
-            using TcpClient client = StartAis(feed);
-            try
+            WithAis((feed, client) =>
             {
                 Feed.Send(client, Enumerable.Range(0, 501).Select(i => Feed.Position((uint)(100000000 + i), 52 + i * 0.0001, 4)));
                 WaitFor(() => Target("100000500") != null);
                 Assert.Equal(500, Device.Service<AisService>().AisDataItems().Count);
                 Assert.Null(Target("100000000"));
                 Assert.Equal("100000500", Device.Service<AisService>().AisDataItems()[0].UserId);
-            }
-            finally
-            {
-                StopAis();
-            }
+            });
         }
 
         [Fact]
         public void AFeedThatFallsSilentIsConnectedAgain()
         {
-            using var feed = new Feed();
-            using TcpClient client = StartAis(feed);
-            try
+            WithAis((feed, client) =>
             {
                 Feed.Send(client, new[] { Feed.Position(244000001, 52.01, 4.01) });
                 WaitFor(() => Target("244000001") != null);
@@ -197,11 +178,7 @@ namespace Teldanor.Tests
                 Feed.Send(again, new[] { Feed.Position(244000002, 52.02, 4.02) });
                 WaitFor(() => Target("244000002") != null);
                 Assert.NotNull(Target("244000001"));
-            }
-            finally
-            {
-                StopAis();
-            }
+            });
         }
     }
 }
