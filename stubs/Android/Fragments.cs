@@ -80,8 +80,6 @@ namespace Android.Support.V4.App
 
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
 
-        public virtual void OnCreate(Bundle savedInstanceState) { }
-
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
 
         public virtual void OnResume() { }
@@ -99,14 +97,13 @@ namespace Android.Support.V4.App
 
         public void SetStyle(int style, int theme) { }
 
-        /// <summary>Shows the fragment in a dialog over its activity: OnCreate, OnCreateView, OnResume.</summary>
+        /// <summary>Shows the fragment in a dialog over its activity: OnCreateView, then OnResume.</summary>
         public void Show(FragmentManager manager, string tag) => Show(manager, (Bundle)null);
 
         internal void Show(FragmentManager manager, Bundle savedInstanceState)
         {
             Attach(manager);
             Dialog = new Dialog(manager.Activity);
-            OnCreate(savedInstanceState);
             var content = new Android.Widget.FrameLayout();
             View view = OnCreateView(new LayoutInflater(), content, savedInstanceState);
             Dialog.ContentView = view ?? content;

@@ -33,7 +33,6 @@ namespace Android.Widget
             set => SetText(value, BufferType.Normal);
         }
 
-        public Color TextColor { get; private set; }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
@@ -45,7 +44,7 @@ namespace Android.Widget
             AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
         }
 
-        public void SetTextColor(Color color) => TextColor = color;
+        public void SetTextColor(Color color) { }
 
         protected internal override void Apply(string name, string value)
         {

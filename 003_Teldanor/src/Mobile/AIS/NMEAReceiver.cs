@@ -46,10 +46,6 @@ namespace Teldanor.Mobile.AIS
 		/// dropped.
 		/// </summary>
 		private const int MAX_ITEMS = 500;
-		/// <summary>
-		/// Radius in kilometres around own ship; position reports beyond it are not tracked.
-		/// </summary>
-		private const int RANGE = 100;
 		public List<AIS_NMEA> AisDataItems = new List<AIS_NMEA>();
 		PositionHandler posHandler = new PositionHandler();
 
@@ -59,6 +55,9 @@ namespace Teldanor.Mobile.AIS
 			set { FDb = value; }
 		}
 
+		/// <summary>
+		/// Radius in kilometres around own ship; position reports beyond it are not tracked.
+		/// </summary>
 		public int Range
 		{
 			get { return FRange; }
