@@ -29,21 +29,21 @@ namespace Teldanor.Tools.NMEA
             // next gauge starts right after it.
             result.GaugeID1 = (ushort)StringHelper.GetUInt(msgBytes, offset+28, offset+38);
             int Sign = StringHelper.GetByte(msgBytes, offset+39, offset+39);
-            result.GaugeValue1 = StringHelper.GetByte(msgBytes, offset+40, offset+52);
+            result.GaugeValue1 = (short)StringHelper.GetUInt(msgBytes, offset+40, offset+52);
             // A sign bit of 0 means negative and 1 means positive, the reverse of two's
             // complement. A magnitude of 0 gives 0 either way.
             if (Sign == 0) result.GaugeValue1 = (short)(result.GaugeValue1 * -1);
             result.GaugeID2 = (ushort)StringHelper.GetUInt(msgBytes, offset+53, offset+63);
             Sign = StringHelper.GetByte(msgBytes, offset+64, offset+64);
-            result.GaugeValue2 = StringHelper.GetByte(msgBytes, offset+65, offset+77);
+            result.GaugeValue2 = (short)StringHelper.GetUInt(msgBytes, offset+65, offset+77);
             if (Sign == 0) result.GaugeValue2 = (short)(result.GaugeValue2 * -1);
             result.GaugeID3 = (ushort)StringHelper.GetUInt(msgBytes, offset+78, offset+88);
             Sign = StringHelper.GetByte(msgBytes, offset+89, offset+89);
-            result.GaugeValue3 = StringHelper.GetByte(msgBytes, offset+90, offset+102);
+            result.GaugeValue3 = (short)StringHelper.GetUInt(msgBytes, offset+90, offset+102);
             if (Sign == 0) result.GaugeValue3 = (short)(result.GaugeValue3 * -1);
             result.GaugeID4 = (ushort)StringHelper.GetUInt(msgBytes, offset+103, offset+113);
             Sign = StringHelper.GetByte(msgBytes, offset+114, offset+114);
-            result.GaugeValue4 = StringHelper.GetByte(msgBytes, offset+115, offset+127);
+            result.GaugeValue4 = (short)StringHelper.GetUInt(msgBytes, offset+115, offset+127);
             if (Sign == 0) result.GaugeValue4 = (short)(result.GaugeValue4 * -1);
 
             return result;

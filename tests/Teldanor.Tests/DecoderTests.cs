@@ -95,6 +95,20 @@ namespace Teldanor.Tests
         }
 
         [Fact]
+        public void InlandWaterLevelDac200Fi24KeepsThirteenBitsAndTheSign()
+        {
+            var data = (AisFunctionMessage200_24)((AisMessage_8)Decode("!AIVDM,1,1,,A,83`dU2@j63S02hj01`7P0tO@0R03,0*1E")).Data;
+            Assert.Equal("NL", data.UNCountryCode);
+            Assert.Equal((5, 400), (data.GaugeID1, data.GaugeValue1));
+            Assert.Equal((6, 120), (data.GaugeID2, data.GaugeValue2));
+            Assert.Equal((7, 1000), (data.GaugeID3, data.GaugeValue3));
+            Assert.Equal((8, 3), (data.GaugeID4, data.GaugeValue4));
+            // The same report with the first gauge's sign bit 0.
+            data = (AisFunctionMessage200_24)((AisMessage_8)Decode("!AIVDM,1,1,,A,83`dU2@j63S02Pj01`7P0tO@0R03,0*26")).Data;
+            Assert.Equal(-400, data.GaugeValue1);
+        }
+
+        [Fact]
         public void ClassBStaticDataPartsADecodeAndB()
         {
             var a = (AisMessage_24)Decode("!AIVDM,1,1,,A,H39Lg01<D4Pu9<D000000000000,2*64");
