@@ -5,7 +5,7 @@ namespace ParseViewerData
 {
 	/// <summary>
 	/// Texts of navigation values for the screen: positions in degrees and decimal minutes with the
-	/// hemisphere letter, course and rate of turn in degrees, speed in knots.
+	/// hemisphere letter, course and rate of turn in degrees, speed in km/h.
 	/// </summary>
 	public static class Converters
 	{
@@ -34,7 +34,7 @@ namespace ParseViewerData
 
 		public static string ToSogString(double sog)
 		{
-			return String.Format(CultureInfo.InvariantCulture, "{0:0.0} kn", sog);
+			return String.Format(CultureInfo.InvariantCulture, "{0:0.0} km/h", sog);
 		}
 
 		public static string ToRotString(double rot)

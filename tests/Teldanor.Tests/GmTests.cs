@@ -29,7 +29,7 @@ namespace Teldanor.Tests
             Assert.Equal("51° 55.350' N", Text("txtLat"));
             Assert.Equal("004° 28.752' E", Text("txtLon"));
             Assert.Equal("270.0°", Text("txtCog"));
-            Assert.Equal("18.0 kn", Text("txtSog"));
+            Assert.Equal("18.0 km/h", Text("txtSog"));
         }
 
         [Fact]
@@ -59,6 +59,7 @@ namespace Teldanor.Tests
         {
             OpenMap();
             Device.Click("tbtnMenu");
+            Assert.Contains("  -- popup menu: menuCharts \"Charts\", menuSettings \"Settings\", menuHelp \"Help\"\n", Device.Screen());
             Device.ChooseMenuItem("menuCharts");
             Device.Click("btnPlacesTab");
             Device.Item("dialog_picklocation_placesListview", 4);

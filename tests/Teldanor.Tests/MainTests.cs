@@ -44,6 +44,9 @@ namespace Teldanor.Tests
                 Assert.Contains(dialog, TopDialog);
                 Device.Back();
             }
+            Device.Click("tbtnBrightness");
+            Assert.Contains("CustomSettingsDialogFragment", TopDialog);
+            Device.Back();
             Menu("tbtnGoogleMap");
             Assert.IsType<gm>(Device.Top);
         }
@@ -82,7 +85,7 @@ namespace Teldanor.Tests
             });
             Assert.Equal("51° 22.200' N", Text("txtLat"));
             Assert.Equal("45.0°", Text("txtCog"));
-            Assert.Equal("18.0 kn", Text("txtSog"));
+            Assert.Equal("18.0 km/h", Text("txtSog"));
             Assert.NotNull(Device.Service<LocationService>());
         }
 
@@ -121,6 +124,7 @@ namespace Teldanor.Tests
             Menu("tbtnClearRoute");
             Device.Button("positive");
             Assert.Empty(Route(main).WayPointList);
+            Assert.Equal(("", "", ""), (Text("txtWP"), Text("txtDistance"), Text("txtETA")));
 
             Menu("tbtnOpenRoute");
             List<routeHeader> headers = Route(main).DbRoutes.GetHeaderObjects();

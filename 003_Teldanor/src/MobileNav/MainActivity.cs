@@ -63,7 +63,8 @@ namespace Teldanor.MobileNav
             string dbFolder = Global.TeldanorFolder.AbsolutePath + "/db";
             routePlan = new RoutePlan(dbFolder, this);
             routePlan.RouteOpen += sender => ShowWayPoint();
-            routePlan.RouteRemove += sender => ShowWayPoint();
+            // RouteRemove comes before the list is emptied: the old route's lines go at once.
+            routePlan.RouteRemove += sender => ShowWayPoint(true);
 
             Global.GpsSimulator = new GPSSim();
             using (var track = new StreamReader(Global.TeldanorFolder.AbsolutePath + "/simulation/track.xml"))
@@ -89,6 +90,7 @@ namespace Teldanor.MobileNav
             shown = this;
 
             FindViewById<ToggleButton>(Resource.Id.tbtnMenu).Click += tbtnMenu_Click;
+            FindViewById<ToggleButton>(Resource.Id.tbtnBrightness).Click += (sender, e) => MenuItemChosen(Resource.Id.menuSettings);
         }
 
         /// <summary>
@@ -109,6 +111,7 @@ namespace Teldanor.MobileNav
         {
             PopupMenu menu = new PopupMenu(this, (View)sender);
             menu.MenuInflater.Inflate(Resource.Menu.menu_neptune_h, menu.Menu);
+            menu.MenuInflater.Inflate(Resource.Menu.menu_main, menu.Menu);
             menu.MenuItemClick += (s, args) => MenuItemChosen(args.Item.ItemId);
             menu.Show();
         }
@@ -365,9 +368,9 @@ namespace Teldanor.MobileNav
             ShowWayPoint();
         }
 
-        void ShowWayPoint()
+        void ShowWayPoint(bool removed = false)
         {
-            WayPoint wp = routePlan.SelectedWayPoint;
+            WayPoint wp = removed ? null : routePlan.SelectedWayPoint;
             FindViewById<TextView>(Resource.Id.txtWP).Text = wp == null ? "" : "WP " + (wp.Id + 1) + "/" + routePlan.WayPointList.Count;
             FindViewById<TextView>(Resource.Id.txtBearing).Text = wp == null ? "" : Converters.ToCogString(wp.DegreesToNextPoint);
             FindViewById<TextView>(Resource.Id.txtDistance).Text = wp == null ? "" : string.Format(CultureInfo.InvariantCulture, "{0:0.00} km", wp.DistanceToNextPoint);

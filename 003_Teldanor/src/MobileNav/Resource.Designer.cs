@@ -1811,6 +1811,8 @@ namespace Teldanor.MobileNav {
 		
 		public class Menu {
 			
+			public const int menu_main = 2131427329;
+			
 			public const int menu_neptune_h = 2131427328;
 			
 			static Menu() {
