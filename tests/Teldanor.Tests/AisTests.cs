@@ -148,8 +148,10 @@ namespace Teldanor.Tests
             {
                 Feed.Send(client, Sentences);
                 using var db = new SQLiteConnection(AppFolder + "/db/ais.db", SQLiteOpenFlags.ReadOnly);
-                WaitFor(() => db.Table<AIS_NMEA>().Where(t => t.UserId == "211234560" && t.Name != null).Count() == 1);
+                // The barge's inland data is the feed's last sentence.
+                WaitFor(() => db.Table<AIS_NMEA>().Where(t => t.UserId == "244670316" && t.Depth > 0).Count() == 1);
                 Assert.Equal("RIJNSTROOM", db.Table<AIS_NMEA>().First(t => t.UserId == "244670316").Name);
+                Assert.Equal(1, db.Table<AIS_NMEA>().Where(t => t.UserId == "211234560" && t.Name != null).Count());
                 Assert.Empty(Device.Service<AisService>().AisDataItems());
             }, storeInDb: true);
         }
