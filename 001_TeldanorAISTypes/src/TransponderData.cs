@@ -7,7 +7,7 @@ namespace Teldanor.AIS.Types
     {
         /// <summary>
         /// Backing fields are set only through the properties, except inside the getters, so every
-        /// change except AssistingTugs raises ChangedAisData.
+        /// change raises ChangedAisData.
         /// </summary>
         private bool _inlandMode;
         private bool _externalGPS;
@@ -87,8 +87,7 @@ namespace Teldanor.AIS.Types
         public short AssistingTugs
         {
             get { return _assistingTugs; }
-            // Unlike every other setter, this one raises no change notification.
-            set { _assistingTugs = value; }
+            set { _assistingTugs = value; RaiseChangedEvent(); }
         }
 
         /// <summary>BlueSign<para /></summary>
@@ -338,7 +337,6 @@ namespace Teldanor.AIS.Types
             r = r && (Loaded == other.Loaded);
             r = r && (Draught == other.Draught);
             r = r && (AirDraught == other.AirDraught);
-            // AssistingTugs counts here even though setting it raises no change event.
             r = r && (AssistingTugs == other.AssistingTugs);
             r = r && (PersonsOnBoard.Equals(other.PersonsOnBoard));
             return r;
@@ -424,7 +422,7 @@ namespace Teldanor.AIS.Types
         /// <summary>Copies data from another transponder data.</summary>
         public void FromOther(TransponderData other)
         {
-            // Every setter here except AssistingTugs raises ChangedAisData, so one copy fires the
+            // Every setter here raises ChangedAisData, so one copy fires the
             // event many times. Handlers can see a half-copied state in between. The other
             // instance must not be null.
             InlandMode = other.InlandMode;

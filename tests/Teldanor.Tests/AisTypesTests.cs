@@ -8,14 +8,14 @@ namespace Teldanor.Tests
     public class AisTypesTests
     {
         [Fact]
-        public void TransponderDataRaisesChangesButNotForAssistingTugs()
+        public void TransponderDataRaisesAChangeForEachSetter()
         {
             var data = new TransponderData();
             int changes = 0;
             data.ChangedAisData += () => changes++;
             data.Draught = 2.5;
             data.AssistingTugs = 2;
-            Assert.Equal(1, changes);
+            Assert.Equal(2, changes);
             data.ShipLength = 100;
             data.InternalAntennaFromBack = 30;
             Assert.Equal(70, data.InternalAntennaFromBow);
