@@ -67,16 +67,16 @@ namespace Teldanor.Tools.NMEA
             message.FairwaySectionNumber = StringHelper.GetString(msgBytes, offset + 46, offset + 75);
             message.TerminalCode = StringHelper.GetString(msgBytes, offset + 76, offset + 105);
             message.FairwayHectoMeter = StringHelper.GetString(msgBytes, offset + 106, offset + 135);
-            // Month is 4 bits and 0 is invalid. Day, hour and minute follow as 5, 6 and 6 bits,
+            // Month is 4 bits and 0 is invalid. Day, hour and minute follow as 5, 5 and 6 bits,
             // and they must be used together.
             message.EtaMonth = StringHelper.GetByte(msgBytes, offset + 136, offset + 139);
             message.EtaDay = StringHelper.GetByte(msgBytes, offset + 140, offset + 144);
-            message.EtaHour = StringHelper.GetByte(msgBytes, offset + 145, offset + 150);
-            message.EtaMinute = StringHelper.GetByte(msgBytes, offset + 151, offset + 155);
+            message.EtaHour = StringHelper.GetByte(msgBytes, offset + 145, offset + 149);
+            message.EtaMinute = StringHelper.GetByte(msgBytes, offset + 150, offset + 155);
             // The tugboat count is 3 bits, so the value is 0 to 7.
             message.NumberOfAssistingTugboats = StringHelper.GetByte(msgBytes, offset + 156, offset + 158);
-            // Air draught is 13 bits, kept as the raw value with no scaling.
-            message.AirDraught = (ushort)StringHelper.GetUInt(msgBytes, offset + 159, offset + 171);
+            // Air draught is 12 bits, kept as the raw value with no scaling.
+            message.AirDraught = (ushort)StringHelper.GetUInt(msgBytes, offset + 159, offset + 170);
             return message;
 
         }

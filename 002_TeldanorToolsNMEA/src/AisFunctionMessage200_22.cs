@@ -33,10 +33,9 @@ namespace Teldanor.Tools.NMEA
 
             message.EtaMonth = StringHelper.GetByte(msgBytes, offset + 136, offset + 139);
             message.EtaDay = StringHelper.GetByte(msgBytes, offset + 140, offset + 144);
-            // The ETA hour here is 6 bits wide and the minute 5 bits, the reverse of the widths
-            // used in type 5.
-            message.EtaHour = StringHelper.GetByte(msgBytes, offset + 145, offset + 150);
-            message.EtaMinute = StringHelper.GetByte(msgBytes, offset + 151, offset + 155);
+            // The hour is 5 bits wide and the minute 6 bits, as in type 5.
+            message.EtaHour = StringHelper.GetByte(msgBytes, offset + 145, offset + 149);
+            message.EtaMinute = StringHelper.GetByte(msgBytes, offset + 150, offset + 155);
             message.LockBridgeTerminalStatus = (AisLockBridgeTerminalStatus)StringHelper.GetByte(msgBytes, offset + 156, offset + 157);
 
             return message;

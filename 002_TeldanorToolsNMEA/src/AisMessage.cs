@@ -28,9 +28,9 @@ namespace Teldanor.Tools.NMEA
         /// </summary>
         public static AisMessage Identify(byte[] msgBytes)
         {
-            // Five bytes hold 30 bits, too few to reach the user id that ends at bit 37; shorter
+            // Six bytes hold 36 bits, too few to reach the user id that ends at bit 37; such
             // input is rejected before any field is read.
-            if (msgBytes.Length < 5) throw new AisParserException("to little data to parse VDM");
+            if (msgBytes.Length < 7) throw new AisParserException("to little data to parse VDM");
 
             AisMessage message = new AisMessage();
 
@@ -52,7 +52,7 @@ namespace Teldanor.Tools.NMEA
         /// </summary>
         static public AisMessage Parse(byte[] msgBytes, int fillBits)
         {
-            if (msgBytes.Length < 5) throw new AisParserException("to little data to parse VDM");
+            if (msgBytes.Length < 7) throw new AisParserException("to little data to parse VDM");
 
             byte messageId = StringHelper.GetByte(msgBytes, 0, 5);
             byte repeatIndicator = StringHelper.GetByte(msgBytes, 6, 7);

@@ -35,9 +35,9 @@ namespace Teldanor.Tools.NMEA
             tmpMessage.DestinationIdA = StringHelper.GetUInt(msgBytes, 40, 69);
             tmpMessage.OffsetA = (ushort)StringHelper.GetUInt(msgBytes, 70, 81);
             tmpMessage.IncrementA = (ushort)StringHelper.GetUInt(msgBytes, 82, 91);
-            // Length * 6 is the bit count. Beyond 95 bits, the second destination block is taken
-            // to be present.
-            if (msgBytes.Length * 6 > 95)
+            // Length * 6 is the bit count. Beyond the 96 bits of the short form, the second
+            // destination block is taken to be present.
+            if (msgBytes.Length * 6 > 96)
             {
                 tmpMessage.DestinationIdB = StringHelper.GetUInt(msgBytes, 92, 121);
                 tmpMessage.OffsetB = (ushort)StringHelper.GetUInt(msgBytes, 122, 133);

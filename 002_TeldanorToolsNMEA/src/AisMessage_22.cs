@@ -69,14 +69,14 @@ namespace Teldanor.Tools.NMEA
             tmpMessage.AisLongitude1 = StringHelper.GetInt(msgBytes, 40 + 24 + 5, 40 + 24 + 5 + 17);
             tmpMessage.AisLatitude1 = StringHelper.GetInt(msgBytes, 87, 103);
             tmpMessage.AisLongitude2 = StringHelper.GetInt(msgBytes, 104, 121);
-            tmpMessage.AisLatitude2 = StringHelper.GetInt(msgBytes, 122, 139);
+            tmpMessage.AisLatitude2 = StringHelper.GetInt(msgBytes, 122, 138);
             // If this flag marks the message as addressed, the corner fields hold destination ids
             // instead, but they are still decoded as coordinates here.
-            tmpMessage.AddressedOrBroadcast = (AisDestinationIndicator)StringHelper.GetByte(msgBytes, 140, 140);
-            tmpMessage.ChannelABandwidth = (AisChannelBandwith)StringHelper.GetByte(msgBytes, 141, 141);
-            tmpMessage.ChannelBBandwidth = (AisChannelBandwith)StringHelper.GetByte(msgBytes, 142, 142);
+            tmpMessage.AddressedOrBroadcast = (AisDestinationIndicator)StringHelper.GetByte(msgBytes, 139, 139);
+            tmpMessage.ChannelABandwidth = (AisChannelBandwith)StringHelper.GetByte(msgBytes, 140, 140);
+            tmpMessage.ChannelBBandwidth = (AisChannelBandwith)StringHelper.GetByte(msgBytes, 141, 141);
             // The transitional zone size is 3 bits.
-            tmpMessage.TransitionalZoneSize = StringHelper.GetByte(msgBytes, 143, 145);
+            tmpMessage.TransitionalZoneSize = StringHelper.GetByte(msgBytes, 142, 144);
             return tmpMessage;
         }
     }

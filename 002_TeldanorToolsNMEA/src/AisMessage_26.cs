@@ -51,36 +51,34 @@ namespace Teldanor.Tools.NMEA
                 message.DestinationId = StringHelper.GetUInt(msgBytes, 40, 69);
             }
             message.BinaryDataSlot1 = StringHelper.GetRawData(msgBytes, start, start + length);
-            // start is derived from length alone, not from the previous start, so the next slot
-            // begins at bit 148 whether or not a destination id was present.
-            start = length + 1;
+            start = start + length + 1;
             int limit = start + 20;
             // msgBytes.Length * 6 is the payload size in bits, one six-bit character per byte.
             if (msgBytes.Length * 6 > limit)
             {
                 length = start + 224 - 1;
-                message.BinaryDataSlot2 = StringHelper.GetRawData(msgBytes, start, start + length);
+                message.BinaryDataSlot2 = StringHelper.GetRawData(msgBytes, start, length);
                 start = length + 1;
                 limit = start + 20;
             }
             if (msgBytes.Length * 6 > limit)
             {
                 length = start + 224 - 1;
-                message.BinaryDataSlot3 = StringHelper.GetRawData(msgBytes, start, start + length);
+                message.BinaryDataSlot3 = StringHelper.GetRawData(msgBytes, start, length);
                 start = length + 1;
                 limit = start + 20;
             }
             if (msgBytes.Length * 6 > limit)
             {
                 length = start + 224 - 1;
-                message.BinaryDataSlot4 = StringHelper.GetRawData(msgBytes, start, start + length);
+                message.BinaryDataSlot4 = StringHelper.GetRawData(msgBytes, start, length);
                 start = length + 1;
                 limit = start + 20;
             }
             if (msgBytes.Length * 6 > limit)
             {
                 length = start + 224 - 1;
-                message.BinaryDataSlot5 = StringHelper.GetRawData(msgBytes, start, start + length);
+                message.BinaryDataSlot5 = StringHelper.GetRawData(msgBytes, start, length);
                 start = length + 1;
                 limit = start + 20;
             }

@@ -66,9 +66,9 @@ namespace Teldanor.Tools.NMEA
             tmpMessage.AisLongitude = StringHelper.GetInt(msgBytes, 79, 106);
             tmpMessage.AisLatitude = StringHelper.GetInt(msgBytes, 107, 133);
             tmpMessage.PositionFixingDevice = (AisTypeOfElectronicPositionFixingDevice)StringHelper.GetByte(msgBytes, 134, 137);
-            // Bits 138 to 146 are skipped. RAIM is at bit 147, then a 20-bit communication state.
-            tmpMessage.RaimFlag = (AisRAIMFlag)(byte)StringHelper.GetUInt(msgBytes, 147, 147);
-            tmpMessage.CommunicationState = (int)StringHelper.GetUInt(msgBytes, 148, 167);
+            // Bits 138 to 147 are skipped. RAIM is at bit 148, then a 19-bit communication state.
+            tmpMessage.RaimFlag = (AisRAIMFlag)(byte)StringHelper.GetUInt(msgBytes, 148, 148);
+            tmpMessage.CommunicationState = (int)StringHelper.GetUInt(msgBytes, 149, 167);
             
             return tmpMessage;
         }

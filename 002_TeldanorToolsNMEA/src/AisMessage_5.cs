@@ -45,8 +45,7 @@ namespace Teldanor.Tools.NMEA
             message.TypeOfShip = StringHelper.GetByte(msgBytes, 232, 239);
             message.PosrefA = (UInt16)StringHelper.GetUInt(msgBytes, 240, 248);
             message.PosrefB = (UInt16)StringHelper.GetUInt(msgBytes, 249, 257);
-            // Bit 258 falls between PosrefB and PosrefC and is not read.
-            message.PosrefC = (UInt16)StringHelper.GetUInt(msgBytes, 259, 263);
+            message.PosrefC = (UInt16)StringHelper.GetUInt(msgBytes, 258, 263);
             message.PosrefD = (UInt16)StringHelper.GetUInt(msgBytes, 264, 269);
             message.PositionFixingDevice = (AisTypeOfElectronicPositionFixingDevice)StringHelper.GetByte(msgBytes, 270, 273);
             message.EtaMonth = StringHelper.GetByte(msgBytes, 274, 277);

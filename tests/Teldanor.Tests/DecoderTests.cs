@@ -137,12 +137,29 @@ namespace Teldanor.Tests
         [Fact]
         public void MultiSlotBinaryMessageSplitsItsSlots()
         {
-            var m = (AisMessage_26)Decode("!AIVDM,1,1,,A,J3`dU0hg;I2VVUgFlrh?aKs12aRw?E,0*28");
+            var m = (AisMessage_26)Decode("!AIVDM,1,1,,A,J02E341J00000000000000000000000:D000000000000000000000000000000000002bbb,0*79");
             Assert.Equal(AisDestinationIndicator.BroadCast, m.DestinationIndicator);
-            Assert.Equal(19, m.BinaryDataSlot1.Length);
-            Assert.Equal(47, m.BinaryDataSlot1[0]);
-            Assert.Equal(47, m.BinaryDataSlot2.Length);
+            Assert.Equal((19, 0x5A), (m.BinaryDataSlot1.Length, m.BinaryDataSlot1[0]));
+            Assert.Equal((28, 0xA5), (m.BinaryDataSlot2.Length, m.BinaryDataSlot2[0]));
             Assert.Null(m.BinaryDataSlot3);
+            Assert.Equal(0x2AAAA, m.CommunicationState);
+        }
+
+        [Fact]
+        public void FieldsAfterTheWidthsOfTheStandardDecode()
+        {
+            var eta = (AisFunctionMessage200_21)((AisMessage_8)Decode("!AIVDM,1,1,,A,83`dU0Pj5CS4U3L<<Ldm1DSLL<<==Lhrm9a0,0*7D")).Data;
+            Assert.Equal((12, 24, 14, 45, 2, 1234), (eta.EtaMonth, eta.EtaDay, eta.EtaHour, eta.EtaMinute, eta.NumberOfAssistingTugboats, eta.AirDraught));
+            var rta = (AisFunctionMessage200_22)((AisMessage_8)Decode("!AIVDM,1,1,,A,83`dU0Pj5SS4U3L<<Ldm1DSLL<<==K6W90,4*19")).Data;
+            Assert.Equal((11, 3, 9, 50), (rta.EtaMonth, rta.EtaDay, rta.EtaHour, rta.EtaMinute));
+            var channels = (AisMessage_22)Decode("!AIVDM,1,1,,A,F02E04R2N2P85o1t>09H<<@:0000,0*4D");
+            Assert.Equal((53.0, -52.0), (channels.Latitude1, channels.Latitude2));
+            Assert.Equal((AisDestinationIndicator.BroadCast, 4), (channels.AddressedOrBroadcast, channels.TransitionalZoneSize));
+            Assert.Equal((AisChannelBandwith.SpareBandWidth, AisChannelBandwith.DefaultBandWidth), (channels.ChannelABandwidth, channels.ChannelBBandwidth));
+            var baseStation = (AisMessage_4_11)Decode("!AIVDM,1,1,,A,402E341vc7:DNPDPA0MeMG702B=5,0*19");
+            Assert.Equal((AisRAIMFlag.InUse, 0x12345), (baseStation.RaimFlag, baseStation.CommunicationState));
+            var wide = (AisMessage_5)Decode("!AIVDM,1,1,,A,53aEOK02;=`10C7;?@18T`q=A8ttl0000000001?:0NQ67<>N84Sm51DQ0C@00000000000,2*75");
+            Assert.Equal((33, 6), (wide.PosrefC, wide.PosrefD));
         }
     }
 }
