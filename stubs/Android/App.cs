@@ -91,7 +91,8 @@ namespace Android.App
     public enum StartCommandResult
     {
         NotSticky = 2,
-        Sticky = 1
+        Sticky = 1,
+        RedeliverIntent = 3
     }
 
     [Flags]

@@ -19,10 +19,12 @@ namespace Android.OS
 
         public void PutString(string key, string value) => Values[key] = value;
         public void PutDouble(string key, double value) => Values[key] = value;
+        public void PutBoolean(string key, bool value) => Values[key] = value;
         public void PutParcelableArrayList(string key, IList<IParcelable> value) => Values[key] = value;
 
         public string GetString(string key) => Get<string>(key, null);
         public double GetDouble(string key) => Get(key, 0.0);
+        public bool GetBoolean(string key) => Get(key, false);
         public System.Collections.IList GetParcelableArrayList(string key) => Get<System.Collections.IList>(key, null);
 
         /// <summary>

@@ -115,6 +115,10 @@ namespace Teldanor.Tests
                 // A later report from beyond the range drops the target.
                 Feed.Send(client, new[] { Feed.Position(211234560, 52.5, 4.9) });
                 WaitFor(() => Target("211234560") == null);
+
+                // A second start of the running service opens no second connection.
+                Device.Run(() => ((Teldanor.MobileNav.MainActivity)Device.Top).AisServiceConnected(Device.Service<AisService>()));
+                Assert.Throws<Xunit.Sdk.TrueException>(() => feed.Accept(1000));
             });
         }
 
@@ -135,7 +139,7 @@ namespace Teldanor.Tests
                 string before = Device.Screen();
                 Device.Rotate();
                 string after = Device.Screen();
-                Func<string, IEnumerable<string>> fields = screen => screen.Split('\n').Where(l => l.StartsWith("  txt") || l.StartsWith("  lbl"));
+                Func<string, IEnumerable<string>> fields = screen => screen.Split('\n').Where(l => l.StartsWith("  txt") || l.StartsWith("  lbl") || l.StartsWith("    ["));
                 Assert.Equal(fields(before), fields(after));
                 Assert.Contains("txtLoaded TextView \"Loaded\"", after);
             });
@@ -177,6 +181,7 @@ namespace Teldanor.Tests
                 Feed.Send(client, new[] { Feed.Position(244000001, 52.01, 4.01) });
                 WaitFor(() => Target("244000001") != null);
                 using TcpClient again = feed.Accept(20000);
+                Assert.Equal(TCIPCommStatus.cmNoDataAvailable, Device.Service<AisService>().Status);
                 Feed.Send(again, new[] { Feed.Position(244000002, 52.02, 4.02) });
                 WaitFor(() => Target("244000002") != null);
                 Assert.NotNull(Target("244000001"));

@@ -28,7 +28,7 @@ namespace Teldanor.Tests
             Assert.Equal((51.9225, 4.4792, 14f), (Camera.Target.Latitude, Camera.Target.Longitude, Camera.Zoom));
             Assert.Equal("51° 55.350' N", Text("txtLat"));
             Assert.Equal("004° 28.752' E", Text("txtLon"));
-            Assert.Equal("270.0°", Text("txtCog"));
+            Assert.Equal("90.0°", Text("txtCog"));
             Assert.Equal("18.0 km/h", Text("txtSog"));
         }
 
@@ -86,6 +86,23 @@ namespace Teldanor.Tests
             Device.Type("txtLon2", "15");
             Device.Click("picklocation_Ok");
             Assert.Equal((-5.5, -70.25), (Camera.Target.Latitude, Camera.Target.Longitude));
+
+            // A region listed after one with no bracket in its title is still the one chosen.
+            var manager = new RegionManager();
+            manager.AddRegion(new Region { ProductId = "zeeland", title = "Zeeland", experationDate = "12/31/2099", centerLat = 51.5, centerLon = 3.8 });
+            manager.AddRegion(new Region { ProductId = "maas", title = "Maas (NL)", experationDate = "12/31/2099", centerLat = 51.2, centerLon = 5.9 });
+            try
+            {
+                Device.Click("tbtnMenu");
+                Device.ChooseMenuItem("menuCharts");
+                Device.Item("dialog_picklocation_regionsListview", 0);
+                Device.Click("picklocation_Ok");
+                Assert.Equal((51.2, 5.9), (Camera.Target.Latitude, Camera.Target.Longitude));
+            }
+            finally
+            {
+                manager.GetAllRegions().ForEach(r => manager.DeleteRegion(r));
+            }
         }
 
         [Fact]
@@ -144,18 +161,23 @@ namespace Teldanor.Tests
 
             OpenMap();
             Device.Fix(51.9225, 4.4792, 90, 5);
-            Assert.Equal((270f, 30f), (Camera.Bearing, Camera.Tilt));
+            Assert.Equal((90f, 30f), (Camera.Bearing, Camera.Tilt));
             Device.Click("compass_image_small");
             Assert.Equal((0f, 0f), (Camera.Bearing, Camera.Tilt));
             Device.Fix(51.9225, 4.4792, 90, 5);
             Assert.Equal((0f, 0f), (Camera.Bearing, Camera.Tilt));
-            Assert.Equal(270f, Device.Markers.Single(m => m.Title == "My Ship").Rotation);
+            Assert.Equal(90f, Device.Markers.Single(m => m.Title == "My Ship").Rotation);
 
             Device.Click("btn_Chart");
             Assert.True(Device.Find("RotateLeftState").Visibility == ViewStates.Visible);
             Device.Click("btn_Monitor");
             Assert.Throws<ArgumentException>(() => Device.Find("RotateLeftState"));
             Assert.Equal(14f, Camera.Zoom);
+
+            // A new map screen handed a heading turns course-up to it, not to the speed.
+            Device.Back();
+            Device.Am(new[] { "gm", "--ed", "lat", "51.9", "--ed", "lon", "4.4", "--ed", "sog", "10", "--ed", "chartHeading", "45" });
+            Assert.Equal(45f, Camera.Bearing);
         }
 
         [Fact]

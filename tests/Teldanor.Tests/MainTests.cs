@@ -32,6 +32,9 @@ namespace Teldanor.Tests
             StartGranted();
             Device.Click("btnGoToPositionNS");
             Assert.Contains("GoToLatLonDialogFragment", TopDialog);
+            StartGranted();
+            Device.Rotate();
+            Assert.Equal("No chart region is installed on this device.", Text("txtNoChartsMessage"));
         }
 
         [Fact]
@@ -46,6 +49,10 @@ namespace Teldanor.Tests
             }
             Device.Click("tbtnBrightness");
             Assert.Contains("CustomSettingsDialogFragment", TopDialog);
+            Device.Back();
+            Menu("menuCharts");
+            Device.Rotate();
+            Assert.Contains("PickPlaceDialogFragment", TopDialog);
             Device.Back();
             Menu("tbtnGoogleMap");
             Assert.IsType<gm>(Device.Top);
@@ -99,8 +106,9 @@ namespace Teldanor.Tests
             sim.Interval = 30;
             Menu("tbtnSimulate");
             WaitFor(() => { lock (seen) return seen.Count >= 6; });
+            // Past the track's end the simulator stops by itself.
+            WaitFor(() => !sim.Status);
             Menu("tbtnSimulate");
-            Assert.False(sim.Status);
             Assert.Equal(new[] { 51.3704, 51.38, 51.39, 51.40, 51.41, 51.42 }, seen.Take(6));
             Assert.Equal(100, sim.SimPercentage);
             Assert.Equal("51° 25.200' N", Text("txtLat"));
@@ -149,6 +157,7 @@ namespace Teldanor.Tests
             plan.SelectedWayPoint = plan.WayPointList[0];
             plan.LastDistanceToWayPoint = double.PositiveInfinity;
             plan.CalculateWayPointValues(51.39, 6.17, 0, 10);
+            Assert.Equal(plan.SelectedWayPoint.DistanceToNextPoint / 10, plan.SelectedWayPoint.TimeToNextWP.TimeOfDay.TotalHours, 2);
             plan.CalculateWayPointValues(51.398, 6.17, 0, 10);
             Assert.Equal(0, plan.SelectedWayPoint.Id);
             plan.CalculateWayPointValues(51.401, 6.17, 0, 10);

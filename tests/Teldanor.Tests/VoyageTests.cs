@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -74,13 +75,43 @@ namespace Teldanor.Tests
                 "$PIWWIVD,0,0,2,0,2.50,0.00,0,3,12,1",
             }, sentences.Select(s => s.Substring(0, s.IndexOf('*'))));
 
-            Menu("aisVoyageSettingsItem");
+            // On a device whose numbers have a decimal comma the fields still show what saving reads.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            var comma = (CultureInfo)culture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            Device.Run(() => CultureInfo.CurrentCulture = comma);
+            try
+            {
+                Menu("aisVoyageSettingsItem");
+            }
+            finally
+            {
+                Device.Run(() => CultureInfo.CurrentCulture = culture);
+            }
             Assert.Equal(("244670316", "RIJNSTROOM"), (Text("txtMMSI"), Text("txtShipName")));
             Device.Click("btnVoyageTab");
             Assert.Equal(new DateTime(DateTime.Today.Year, 12, 24, 14, 30, 0).ToString(), Text("txtEta"));
             Assert.Equal(("BASEL", "2.5"), (Text("txtDestination"), Text("txtDraught")));
             Device.Click("btnShipSettingsTab");
             Assert.Equal("Motor freighter", ((Android.Widget.Spinner)Device.Find("spShipTypeEri")).SelectedItem.ToString());
+        }
+
+        [Fact]
+        public void OnAFreshShipTypeDatabaseTheDialogOpens()
+        {
+            string types = Path.Combine(AppFolder, "db", "aisTypes.db");
+            File.Move(types, types + ".kept");
+            try
+            {
+                using var transponder = new Feed();
+                OpenVoyage(transponder);
+                Assert.NotNull(Device.Find("spTransponder"));
+                Device.Back();
+            }
+            finally
+            {
+                File.Move(types + ".kept", types, true);
+            }
         }
 
         [Fact]
@@ -112,6 +143,8 @@ namespace Teldanor.Tests
             using var transponder = new Feed();
             OpenVoyage(transponder);
             Fill();
+            Device.Click("btnVoyageTab");
+            Device.Type("txtDraught", "");
             Device.Click("btnGeneralTab");
             Device.Click("imgReload");
             using TcpClient client = transponder.Accept();

@@ -42,8 +42,8 @@ namespace Teldanor.Mobile  {
 			};
 
             // The true argument limits the choice to enabled providers. If none is enabled, the
-            // result can be null and the request below fails.
-            var bestProvider = locMgr.GetBestProvider(criteriaForLocationService, true);
+            // result is null and the GPS is asked, whose updates start once it is switched on.
+            var bestProvider = locMgr.GetBestProvider(criteriaForLocationService, true) ?? LocationManager.GpsProvider;
 
 			// Asks for updates at most every 2000 ms, with a 0 m minimum distance, so updates are
 			// not filtered by movement.

@@ -156,8 +156,9 @@ namespace Teldanor.MobileNav
 			dir.Mkdirs();
 			dirDB.Mkdirs();
 			// A new connection is made on every OnCreateView and placed in the shared static
-			// field. CreateTable leaves existing tables and rows as they are, so data kept on disk
-			// is preserved.
+			// field, after the one before is closed. CreateTable leaves existing tables and rows as
+			// they are, so data kept on disk is preserved.
+			aisTypesDB?.Close();
 			aisTypesDB = new SQLite.SQLiteConnection(System.IO.Path.Combine(dirDB + "/", "aisTypes.db"));
 			aisTypesDB.CreateTable<ShipTypeImo>();
 			aisTypesDB.CreateTable<ShipTypeEri>();
@@ -165,7 +166,7 @@ namespace Teldanor.MobileNav
 			aisTypesDB.CreateTable<AIS.NavigationalStatus>();
 			aisTypesDB.CreateTable<AIS.HazardousCargo>();
 			aisTypesDB.CreateTable<Loaded>();
-            aisTypesDB.CreateTable<Loaded>();
+            aisTypesDB.CreateTable<Transponder>();
 
 			shipTypeImoList = aisTypesDB.Query<ShipTypeImo>("SELECT * FROM ShipTypeImo");
 			shipTypeEriList = aisTypesDB.Query<ShipTypeEri>("SELECT * FROM ShipTypeEri");
@@ -311,7 +312,7 @@ namespace Teldanor.MobileNav
 			// in only where a field is unset. Unset means null, empty or 0, so an explicit 0 in
 			// the object never overrides a stored non-zero value.
 			if (aisVoyage.Transponder != null)
-				spTransponder.SetSelection(transponderNames.FindIndex(x => x.Equals(aisVoyage.Transponder)));
+				spTransponder.SetSelection(Math.Max(transponderNames.FindIndex(x => x.Equals(aisVoyage.Transponder)), 0));
 			else
 			{
 				// A stored name that is no longer in the list gives -1. This is clamped to 0 so
@@ -349,13 +350,13 @@ namespace Teldanor.MobileNav
 				spRepRate.SetSelection(reportingRateInt);
 			}
 			if (aisVoyage.Draught != 0)
-				txtDraught.Text = aisVoyage.Draught.ToString();
+				txtDraught.Text = aisVoyage.Draught.ToString(CultureInfo.InvariantCulture);
 			else
-                txtDraught.Text = draught.ToString();
+                txtDraught.Text = draught.ToString(CultureInfo.InvariantCulture);
 			if (aisVoyage.AirDraught != 0)
-				txtAirdraught.Text = aisVoyage.AirDraught.ToString();
+				txtAirdraught.Text = aisVoyage.AirDraught.ToString(CultureInfo.InvariantCulture);
 			else
-				txtAirdraught.Text = airDraught.ToString();
+				txtAirdraught.Text = airDraught.ToString(CultureInfo.InvariantCulture);
 			// The enum value is used directly as the spinner position. This only works while the
 			// NavigationalStatus rows are read in the same order as the enum's numeric values,
 			// starting at 0.
@@ -445,13 +446,13 @@ namespace Teldanor.MobileNav
 				txtEta.Text = eta.ToString();
 			}
             if (aisVoyage.Length != 0)
-				txtLength.Text = aisVoyage.Length.ToString();
+				txtLength.Text = aisVoyage.Length.ToString(CultureInfo.InvariantCulture);
 			else
-				txtLength.Text = length.ToString();
+				txtLength.Text = length.ToString(CultureInfo.InvariantCulture);
 			if (aisVoyage.Beam != 0)
-				txtBeam.Text = aisVoyage.Beam.ToString();
+				txtBeam.Text = aisVoyage.Beam.ToString(CultureInfo.InvariantCulture);
 			else
-				txtBeam.Text = beam.ToString();
+				txtBeam.Text = beam.ToString(CultureInfo.InvariantCulture);
 		}
 
 		public void saveSettings()
@@ -492,18 +493,22 @@ namespace Teldanor.MobileNav
 		public void settingsToObject()
 		{
 			savedAisVoyage = new AisVoyage();
-			savedAisVoyage.MMSI = Convert.ToInt32(txtMMSI.Text);
+			if (txtMMSI.Text != "")
+				savedAisVoyage.MMSI = Convert.ToInt32(txtMMSI.Text);
 			savedAisVoyage.ENI = txtENI.Text;
 			savedAisVoyage.CallSign = txtCallSign.Text;
 			savedAisVoyage.ShipName = txtShipName.Text;
 			savedAisVoyage.Transponder = spTransponder.SelectedItem.ToString();
 			savedAisVoyage.ReportingRate = spRepRate.SelectedItem.ToString();
-			savedAisVoyage.Draught = Convert.ToDouble(txtDraught.Text, CultureInfo.InvariantCulture);
-			savedAisVoyage.AirDraught = Convert.ToDouble(txtAirdraught.Text, CultureInfo.InvariantCulture);
+			if (txtDraught.Text != "")
+				savedAisVoyage.Draught = Convert.ToDouble(txtDraught.Text, CultureInfo.InvariantCulture);
+			if (txtAirdraught.Text != "")
+				savedAisVoyage.AirDraught = Convert.ToDouble(txtAirdraught.Text, CultureInfo.InvariantCulture);
 			// The position is cast through byte to the enum. The list must stay short enough that
 			// positions fit the enum's range.
 			savedAisVoyage.NavStat = (Teldanor.AIS.Types.NavigationalStatus)(byte) spNavStat.SelectedItemPosition;
-			savedAisVoyage.AssistingTugs = Convert.ToInt32(txtAssistingTugs.Text, CultureInfo.InvariantCulture);
+			if (txtAssistingTugs.Text != "")
+				savedAisVoyage.AssistingTugs = Convert.ToInt32(txtAssistingTugs.Text, CultureInfo.InvariantCulture);
             // The blue sign status comes from the incoming object, not from the text view. The
             // "N/A" text shown on screen is never parsed back.
             savedAisVoyage.StatusBlueSign = aisVoyage.StatusBlueSign;
@@ -556,7 +561,7 @@ namespace Teldanor.MobileNav
 				// zelf de ETA bij een exception op nul.
                 savedAisVoyage.ETA = null;
 			}
-			// An empty length or beam leaves the AisVoyage default in place instead of throwing.
+			// An empty number field leaves the AisVoyage default in place instead of throwing.
 			if (txtLength.Text != "")
 				savedAisVoyage.Length = Convert.ToDouble(txtLength.Text, CultureInfo.InvariantCulture);
 			if (txtBeam.Text != "")

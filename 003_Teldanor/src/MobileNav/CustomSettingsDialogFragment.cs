@@ -220,8 +220,7 @@ namespace Teldanor.MobileNav
 
 			public override void OnSaveInstanceState(Bundle outState)
 			{
-				// base.OnSaveInstanceState is not called, so only mapShown is written to the
-				// bundle.
+				base.OnSaveInstanceState(outState);
 				outState.PutString("mapShown", mapShown);
 			}
 
@@ -357,6 +356,9 @@ namespace Teldanor.MobileNav
 					OkPressed(this, new DialogAppSettingsArgs() { ShowBuoys = chbxBuoys.Checked });
 				}
 
+				//the saved brightness stays when the dialog is disposed
+				oldBrightness = (seekbarBrightness.Progress + 1) / 10f;
+
 				//close dialog
 				Dismiss();
 			}
@@ -437,9 +439,12 @@ namespace Teldanor.MobileNav
 			protected override void Dispose(bool disposing)
 			{
 				base.Dispose(disposing);
-				// Brightness is reset on every dispose, including after Save. This also touches
-				// Activity, which may already be detached at that point.
-				setBrightness(oldBrightness);
+				// Brightness goes back to the last saved or opening value, while the dialog still
+				// has its activity.
+				if (Activity != null)
+				{
+					setBrightness(oldBrightness);
+				}
 			}
 
 	}

@@ -67,7 +67,7 @@ namespace Teldanor.MobileNav
 			lock (Db)
 			{
 				// Place names are rows with Object "TEXTS" and Type 1, sorted by name.
-				return Db.Table<EcdisObjects>().Where(s => s.Object == "TEXTS" && s.Type == 1).OrderBy(s => s.ObjectName);
+				return Db.Table<EcdisObjects>().Where(s => s.Object == "TEXTS" && s.Type == 1).OrderBy(s => s.ObjectName).ToList();
 			}
 		}
 
@@ -75,9 +75,8 @@ namespace Teldanor.MobileNav
 		{
 			lock (Db)
 			{
-				// The query is deferred, so it runs after the lock is released, when the caller
-				// enumerates it. A null filter throws.
-				return Db.Table<EcdisObjects>().Where(s => s.Object == "TEXTS" && s.Type == 1 && s.ObjectName.ToUpper().Contains(filter.ToUpper())).OrderBy(s => s.ObjectName);
+				// The query runs inside the lock. A null filter throws.
+				return Db.Table<EcdisObjects>().Where(s => s.Object == "TEXTS" && s.Type == 1 && s.ObjectName.ToUpper().Contains(filter.ToUpper())).OrderBy(s => s.ObjectName).ToList();
 			}
 			
 		}

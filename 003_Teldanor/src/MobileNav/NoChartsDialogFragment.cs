@@ -35,12 +35,26 @@ namespace Teldanor.MobileNav
 		public NoChartsDialogFragment(bool chartModeOn)
 		{
 			// A fragment restored by the system is created through the parameterless constructor,
-			// so chartModeOn is only set for instances made in code.
+			// and takes chartModeOn from its saved state.
 			ChartModeOn = chartModeOn;
+		}
+
+		public NoChartsDialogFragment()
+		{
+		}
+
+		public override void OnSaveInstanceState(Bundle outState)
+		{
+			base.OnSaveInstanceState(outState);
+			outState.PutBoolean("chartModeOn", ChartModeOn);
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			if (savedInstanceState != null)
+			{
+				ChartModeOn = savedInstanceState.GetBoolean("chartModeOn");
+			}
 			var title = GetString(Resource.String.no_charts);
 			Dialog.Window.SetTitle(title);
 			var view = inflater.Inflate(Resource.Layout.NoCharts, container, true);
@@ -74,17 +88,14 @@ namespace Teldanor.MobileNav
 
 		private void btnGoToPositionNS_Click(object sender, EventArgs e)
 		{
-			// This invokes the event directly, so with no subscriber it throws instead of
-			// dismissing.
-			goToPositionPressed(this);
+			// A restored dialog has no subscriber; it only dismisses.
+			goToPositionPressed?.Invoke(this);
 			Dismiss();
 		}
 
 		private void btnGoToTeldanorShopNS_Click(object sender, EventArgs e)
 		{
-			// This invokes the event directly, so it needs a subscriber before the button is
-			// pressed.
-			teldanorShopPressed(this);
+			teldanorShopPressed?.Invoke(this);
 			Dismiss();
 		}
 

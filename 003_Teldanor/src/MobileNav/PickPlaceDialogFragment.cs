@@ -50,6 +50,10 @@ namespace Teldanor.MobileNav
         private string DbFolder = Teldanor.Mobile.MobileNav.Global.TeldanorFolder.AbsolutePath + "/db/";
 
         string activeTab = "regions";
+        public PickPlaceDialogFragment()
+        {
+        }
+
         public PickPlaceDialogFragment(string tab)
         {
             activeTab = tab;
@@ -135,10 +139,9 @@ namespace Teldanor.MobileNav
         void regionsListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             // The shown list may be filtered, so the clicked title is looked up again in the
-            // unfiltered cleaned list to find the matching index in regionList. This relies on
-            // CleanRegionTitleList keeping one entry per region in the same order; a region
-            // without "(" is skipped and shifts later indices.
-            selectedRegion = regionList[CleanRegionTitleList(regionList).FindIndex(s => s == regionTitlesList[e.Position])];
+            // unfiltered cleaned list, whose index counts only the regions that
+            // CleanRegionTitleList keeps: those with a "(" after the first character.
+            selectedRegion = regionList.Where(r => r.title.IndexOf("(") > 0).ElementAt(CleanRegionTitleList(regionList).FindIndex(s => s == regionTitlesList[e.Position]));
             Button_ok.Enabled = true;
 
         }
@@ -284,20 +287,16 @@ namespace Teldanor.MobileNav
 
         /// <summary>
         /// Rebuilds the colour list alongside the filtered titles so the two lists stay the same
-        /// length and order for the coloured adapter. A name shared by several ports adds one
-        /// colour per matching port for each matching title, so the lengths can differ.
+        /// length and order for the coloured adapter.
         /// </summary>
         public void FilterAnchorPorts(string filter)
         {
             
             anchorPortsColorsList = new List<string>();
             anchorPortsTitlesList = anchorPortTitleList(anchorPortsList).Where(p => p.ToUpper().Contains(filter.ToUpper())).ToList();
-            foreach (var item in anchorPortsTitlesList)
+            foreach (var ap in anchorPortsList)
             {
-                foreach (var ap in anchorPortsList)
-                {
-                    if (ap.name == item) anchorPortsColorsList.Add(ap.color);
-                }
+                if (ap.name.ToUpper().Contains(filter.ToUpper())) anchorPortsColorsList.Add(ap.color);
             }
             
         }
@@ -354,9 +353,9 @@ namespace Teldanor.MobileNav
                         double lonDeg = Convert.ToDouble(lon1, CultureInfo.InvariantCulture);
                         // Minutes are divided by 60 to become decimal degrees, e.g. 30 minutes
                         // gives 0.5. An empty or non-numeric field throws a FormatException here.
-                        double lonMin = Convert.ToDouble(txtLon2.Text.TrimEnd().TrimStart()) / 60;
+                        double lonMin = Convert.ToDouble(txtLon2.Text.TrimEnd().TrimStart(), CultureInfo.InvariantCulture) / 60;
                         double latDeg = Convert.ToDouble(lat1, CultureInfo.InvariantCulture);
-                        double latMin = Convert.ToDouble(lat2) / 60;
+                        double latMin = Convert.ToDouble(lat2, CultureInfo.InvariantCulture) / 60;
                         // The sign of the degrees field decides whether minutes are subtracted or
                         // added, so "-5" and "30" give -5.5 rather than -4.5. A degrees value of
                         // "-0" still counts as negative because the test is on the text.
@@ -477,8 +476,7 @@ namespace Teldanor.MobileNav
 
         /// <summary>
         /// Keeps only entries with Object "TEXTS" and Type 1 whose name contains the filter,
-        /// ignoring case, and sorts them by name. The first filter pass can therefore hide items
-        /// that were listed when the dialog opened.
+        /// ignoring case, and sorts them by name, as the list was when the dialog opened.
         /// </summary>
         internal void GetFilteredPlaces(string filter)
         {

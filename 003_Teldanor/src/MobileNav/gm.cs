@@ -621,7 +621,7 @@ namespace Teldanor.MobileNav
 			pos.Lon = currLon;
 			pos.Cog = rot;
 			pos.Sog = currSOG;
-			pos.Heading = currSOG;
+			pos.Heading = currBearing;
 
 			if(modeChart == chartMode.mChart)
 			{
@@ -737,10 +737,9 @@ namespace Teldanor.MobileNav
 			Mobile.Common.Positie pos = new Mobile.Common.Positie();
 			pos.Lat = location.Latitude;
 			pos.Lon = location.Longitude;
-			// Location.Bearing is clockwise from north. It is stored as 360 minus the bearing so
-			// that it matches the rotation convention used for the markers and the compass. A
-			// bearing of 0 is stored as 360.
-			pos.Cog = 360 - location.Bearing;
+			// Location.Bearing is clockwise from north, as are the course shown, the marker
+			// rotation and the camera bearing.
+			pos.Cog = location.Bearing;
 
 			if (modeChart == chartMode.mMonitor && modeCourse == courseMode.mNorth)
 			{
@@ -748,7 +747,7 @@ namespace Teldanor.MobileNav
 			}
 			else
 			{
-				pos.Heading = (360 - location.Bearing);
+				pos.Heading = location.Bearing;
 			}
 
 			//ms * 3600 / 1000 met *3,6 

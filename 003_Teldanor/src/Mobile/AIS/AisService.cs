@@ -114,8 +114,6 @@ namespace Teldanor.Mobile.AIS
         {
             base.OnStart(intent, startId);
             Log.Debug("AisService", "AisService started");
-            // DoStuff also runs from OnStartCommand, so a start that passes through both starts
-            // two reader threads.
             DoStuff();
         }
 
@@ -141,7 +139,7 @@ namespace Teldanor.Mobile.AIS
 
         /// <summary>
         /// Reads the connection settings from the intent extras; range defaults to 10 and port to
-        /// 0. Returns Sticky so the system restarts the service.
+        /// 0. Returns RedeliverIntent so the system restarts the service with the same intent.
         /// </summary>
         public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
         {
@@ -174,19 +172,24 @@ namespace Teldanor.Mobile.AIS
                 DbAis.CreateTables();
             }
             DoStuff();
-            return StartCommandResult.Sticky;
+            return StartCommandResult.RedeliverIntent;
         }
 
 
         #endregion
 
         /// <summary>
-        /// Each call starts a new thread. The loop reconnects after each read session ends, and
-        /// reports every failed connection at once, with no pause between attempts.
+        /// The first call starts the reader thread; a later call while it runs only sets the range.
+        /// The loop reconnects after each read session ends, and reports every failed connection
+        /// at once, with no pause between attempts.
         /// </summary>
         public void DoStuff()
         {
             receiver.Range = range;
+            if (doStuffFlag)
+            {
+                return;
+            }
             doStuffFlag = true;
             new System.Threading.Thread(new ThreadStart(() =>
             {

@@ -180,9 +180,9 @@ namespace Teldanor.Mobile.AIS
 			// the transponder.
 			StartForeground(64, notification);
 
-			// Sticky asks Android to restart the service after it is killed. The intent may then
-			// be null, which this method does not handle.
-			return StartCommandResult.Sticky;
+			// RedeliverIntent asks Android to restart the service after it is killed, with the same
+			// intent, so the settings are read again.
+			return StartCommandResult.RedeliverIntent;
 		}
 
 		public override IBinder OnBind(Intent intent)

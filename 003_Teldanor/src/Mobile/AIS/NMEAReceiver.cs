@@ -110,6 +110,7 @@ namespace Teldanor.Mobile.AIS
 			{
 				TCIPConnection.NmeaReceived += new NmeaReceivedHandler(TCIP_NmeaReceived);
 				TCIPConnection.TCIPCommError += new TCIPCommErrorHandler(TCIPCommError);
+				TCIPConnection.TCIPStatusChanged += new TCIPCommStatusHandler(TCIPStatusChanged);
 			}
 			return Status;
 		}
@@ -442,9 +443,8 @@ namespace Teldanor.Mobile.AIS
 				vdm.Latitude = ((AisMessage_1_2_3)message).Latitude;
 				vdm.Longitude = mess1_2_3.Longitude;
 				vdm.Cog = mess1_2_3.Cog;
-				// Sog is multiplied before storage, e.g. 10 becomes 18.45, so this value is not in
-				// the message's unit.
-				vdm.Sog = mess1_2_3.Sog * 1.845;
+				// Sog is stored in km/h, e.g. 10 knots becomes 18.52.
+				vdm.Sog = mess1_2_3.Sog * 1.852;
 				vdm.NavigationalStatus = Convert.ToByte(mess1_2_3.NavigationalStatus);
 				vdm.BlueSign = Convert.ToByte(mess1_2_3.BlueSign);
 				vdm.Rot = mess1_2_3.Rot;

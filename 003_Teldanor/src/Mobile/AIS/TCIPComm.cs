@@ -192,10 +192,10 @@ namespace Teldanor.Mobile.AIS
 						{
 							pData = "";
 							TCIPCommError(this, new TCIPCommErrorEventArgs { Message = ex.Message });
-							if (!client.Connected)
-							{
-								bEndRead = true;
-							}
+						}
+						if (!client.Connected)
+						{
+							bEndRead = true;
 						}
 					}
 					

@@ -402,9 +402,8 @@ namespace Teldanor.Mobile.Route
                     passedHours = (_distanceToNextPoint / currSOG);
 
                     SelectedWayPoint.ETA = DateTime.Now.AddHours(passedHours);
-                    // Stores the time to go as a date built from a day fraction, though the value
-                    // passed is in hours, not days.
-                    SelectedWayPoint.TimeToNextWP = DateTime.FromOADate(passedHours);
+                    // Stores the time to go as a date built from a day fraction.
+                    SelectedWayPoint.TimeToNextWP = DateTime.FromOADate(passedHours / 24);
                 }
                 catch (Exception ex)
                 {

@@ -101,11 +101,15 @@ namespace Teldanor.Mobile.Simulation
 
 
         /// <summary>
-        /// The pointer is never checked against the list, so a tick past the last item throws out
-        /// of range, and the timer keeps running.
+        /// A tick past the last item stops the simulation.
         /// </summary>
         void _timer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            if (currPointer >= posItems.Count)
+            {
+                StopSim();
+                return;
+            }
             currPos = posItems[currPointer];
             currPointer++;
             OnPosChanged(EventArgs.Empty);

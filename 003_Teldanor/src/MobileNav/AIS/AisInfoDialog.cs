@@ -88,10 +88,13 @@ namespace Teldanor.MobileNav.AIS
             // saved bundle instead.
             if(ListItems==null)
             {
-                // A saved bundle must exist on this path, or savedInstanceState is null. mmsiList
-                // is not rebuilt here, so the list is empty after restore.
+                // A saved bundle must exist on this path, or savedInstanceState is null.
                 System.Collections.IList temp = savedInstanceState.GetParcelableArrayList("ListItemsKey");
                 ListParcelableItems = convertToList(temp);
+                foreach (AIS_NMEA_Parcelable dis in ListParcelableItems)
+                {
+                    mmsiList.Add(dis.UserId.ToString());
+                }
             }
             else
             {
@@ -285,6 +288,7 @@ namespace Teldanor.MobileNav.AIS
             txtHazardousCargo.Text = ((Teldanor.Tools.NMEA.AisHazardousCargo)selectedItem.DangerousCargo).ToString();
             txtLoaded.Text = ((Teldanor.Tools.NMEA.AisLoadStatus)selectedItem.Loaded).ToString();
             txtBlueSign.Text = ((Teldanor.Tools.NMEA.AisBlueSign)selectedItem.BlueSign).ToString();
+            shipTypes.ReadSqlConn.Close();
         }
 
         private void Button_ok_Click(object sender, System.EventArgs e)

@@ -109,8 +109,7 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                 btnDeleteRegion.Enabled = true;
                 pgbManageProgress.Progress = 0;
                 txtManageResult.Text = "";
-                // Despite the name, this returns true only when lastUpdated is later than
-                // lastAvailableUpdate.
+                // True when an update newer than the installed one is available.
                 if (checkForUpdates(regionitem) == true)
                 {
                     btnUpdateRegion.Enabled = true;
@@ -183,10 +182,6 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                 }
 
 
-                // Runs last, so the update button is always left disabled, whatever was decided
-                // above.
-                btnUpdateRegion.Enabled = false;
-
             return parent_view;
             }
 
@@ -223,9 +218,9 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                     Resource.Drawable.list_img_160
                 };
                 Random random = new Random();
-                // Next(1, 15) gives 1..14, so index 0 (list_img_100) is never picked. A new Random
-                // on each call can repeat values when rows are bound quickly.
-                var itemLocat = random.Next(1, 15);
+                // Next(0, 15) gives 0..14. A new Random on each call can repeat values when rows
+                // are bound quickly.
+                var itemLocat = random.Next(0, 15);
                 return mylist[itemLocat];
             }
 
@@ -241,7 +236,7 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                 var regionDate = Convert.ToDateTime(reg.lastUpdated);
                 var lastAvailableDate = Convert.ToDateTime(reg.lastAvailableUpdate);
 
-                if (regionDate > lastAvailableDate)
+                if (regionDate < lastAvailableDate)
                 {
                     return true;
                 }

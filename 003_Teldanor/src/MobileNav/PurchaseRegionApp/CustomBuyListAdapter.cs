@@ -93,6 +93,7 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                     }
                         
                     previewImg1 = parent_view.FindViewById<ImageView>(Resource.Id.previewImg1);
+                    previewImg1.Visibility = ViewStates.Visible;
                     // Removing the handler before adding it keeps a recycled row from getting a
                     // second Click handler.
                     previewImg1.Click -= previewImg1_Click;
@@ -103,8 +104,8 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
             }
             if (!existingRegion)
             {
-                // Previews are hidden for products with no extra info. Visibility is never set
-                // back to Visible here, so a reused row may keep it hidden.
+                // Previews are hidden for products with no extra info; a row with extra info shows
+                // its preview again.
                 parent_view.FindViewById<ImageView>(Resource.Id.previewImg1).Visibility = ViewStates.Gone;
                 parent_view.FindViewById<TextView>(Resource.Id.regionFullDescription).SetText(regionitem.Description, TextView.BufferType.Normal);
             }
@@ -197,8 +198,8 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                 Resource.Drawable.list_img_160
             };
             Random random = new Random();
-            // Next(1, 15) gives 1..14, so index 0 (list_img_100) never comes up.
-            var itemLocat = random.Next(1, 15);
+            // Next(0, 15) gives 0..14, one index for each image.
+            var itemLocat = random.Next(0, 15);
             return mylist[itemLocat];
         }
 

@@ -63,8 +63,8 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
                         ze.Dispose();
                     }
 
-                    zin.Dispose();
                     zin.Close();
+                    zin.Dispose();
                     result.success = true;
                 return result;
                 }
