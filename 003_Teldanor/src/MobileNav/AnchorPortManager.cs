@@ -14,7 +14,8 @@ namespace Teldanor.MobileNav
         Java.IO.File dir;
         Java.IO.File dirDB;
         /// <summary>
-        /// Static, so the last instance created replaces the connection all instances use.
+        /// Static, so the last instance created replaces the connection all instances use, and
+        /// closes the one before.
         /// </summary>
         internal static SQLiteConnection DB;
         List<AnchorPorts> apList;
@@ -32,6 +33,7 @@ namespace Teldanor.MobileNav
                 dirDB = new Java.IO.File(dir + "/db");
                 dirDB.Mkdirs();
 
+                DB?.Close();
                 DB = new SQLiteConnection(Path.Combine(dirDB + "/", "AnchorPorts.db"));
 
                 // Creates the table only when it is missing, so existing stored harbours are kept.

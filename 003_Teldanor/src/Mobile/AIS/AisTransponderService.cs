@@ -116,11 +116,11 @@ namespace Teldanor.Mobile.AIS
 		/// </summary>
 		public void WriteToTransponder()
 		{
-			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
+			var comm = aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
 			doStuffFlag = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
-				aisTransponderComm.PushData();
+				comm.PushData();
 				doStuffFlag = true;
 				if (EndService != null)
 				{
@@ -136,11 +136,11 @@ namespace Teldanor.Mobile.AIS
 		/// </summary>
 		internal void ReadFromTransponder()
 		{
-			aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
+			var comm = aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
 			doStuffFlag = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
-				aisTransponderComm.PollForData();
+				comm.PollForData();
 				if (EndService != null)
 				{
 					EndService(this);

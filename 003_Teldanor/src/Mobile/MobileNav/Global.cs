@@ -28,7 +28,7 @@ namespace Teldanor.Mobile.MobileNav
           public static string GetString(byte[] bytes)
           {
               char[] chars = new char[bytes.Length / sizeof(char)];
-              System.Buffer.BlockCopy(bytes, 0, chars, 0, bytes.Length);
+              System.Buffer.BlockCopy(bytes, 0, chars, 0, chars.Length * sizeof(char));
               return new string(chars);
           }
 
