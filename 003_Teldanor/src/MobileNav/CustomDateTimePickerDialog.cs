@@ -63,6 +63,10 @@ namespace Teldanor.MobileNav
 			dtpDate = view.FindViewById<DatePicker>(Resource.Id.dtpDate);
 			tmpTime = view.FindViewById<TimePicker>(Resource.Id.tmpTime);
 
+			if (savedInstanceState != null)
+			{
+				dateTime = Convert.ToDateTime(savedInstanceState.GetString("dateTime"));
+			}
 			var date = dateTime;
 
 			if (dtpDate != null)

@@ -47,9 +47,11 @@ namespace Teldanor.MobileNav
 			base.Dispose(disposing);
 			if (disposing)
 			{
-				// This unsubscribes the handler attached in OnCreateView. Button_Dismiss is null
-				// if no view was ever created.
-				Button_Dismiss.Click -= Button_Dismiss_Click;
+				// This unsubscribes the handler attached in OnCreateView, if a view was created.
+				if (Button_Dismiss != null)
+				{
+					Button_Dismiss.Click -= Button_Dismiss_Click;
+				}
 			}
 		}
 	}
