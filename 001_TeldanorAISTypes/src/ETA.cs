@@ -64,16 +64,13 @@ namespace Teldanor.AIS.Types
         /// </summary>
         public Object Clone()
         {
-            var object1 =
-            new ETA()
+            return new ETA()
             {
                 Month = Month,
                 Day = Day,
                 Hour = Hour,
                 Minutes = Minutes,
             };
-
-            return object1;
         }
     }
 }

@@ -74,15 +74,12 @@ namespace Teldanor.AIS.Types
         public Object Clone()
         {
             // The copy holds only value-type counts, so it is fully independent of the source.
-            var object1 =
-            new PersonsOnBoard()
+            return new PersonsOnBoard()
             {
                 Crew = Crew,
                 Passengers = Passengers,
                 Staff = Staff,
             };
-
-            return object1;
         }
     }
 
