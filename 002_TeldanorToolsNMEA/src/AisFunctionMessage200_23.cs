@@ -66,12 +66,12 @@ namespace Teldanor.Tools.NMEA
 
             // The min and max values use a separate sign bit followed by an 8-bit magnitude, not
             // two's complement; a flag of 1 negates the value.
-            int flag = (int)StringHelper.GetByte(msgBytes, offset + 186, offset + 186);
+            int flag = StringHelper.GetByte(msgBytes, offset + 186, offset + 186);
             message.MinValue = (Int16)StringHelper.GetByte(msgBytes, offset + 187, offset + 194);
             // Because the magnitude is at most 255, negating it always fits in an Int16.
             if (flag == 1) message.MinValue = (Int16)(message.MinValue * -1);
 
-            flag = (int)StringHelper.GetByte(msgBytes, offset + 195, offset + 195);
+            flag = StringHelper.GetByte(msgBytes, offset + 195, offset + 195);
             message.MaxValue = (Int16)StringHelper.GetByte(msgBytes, offset + 196, offset + 203);
             if (flag == 1) message.MaxValue = (Int16)(message.MaxValue * -1);
 

@@ -8,8 +8,8 @@ namespace Teldanor.Tools.NMEA
         /// <summary>
         /// The raw value is in 1/10000 minute, so 6000000 / 10000 / 60 = 10.0 degrees.
         /// </summary>
-        public double SignalLongitude { get { return ((double)SignalAisLongitude) / 10000.0 / 60.0; } }
-        public double SignalLatitude { get { return ((double)SignalAisLatitude) / 10000.0 / 60.0; } }
+        public double SignalLongitude { get { return SignalAisLongitude / 10000.0 / 60.0; } }
+        public double SignalLatitude { get { return SignalAisLatitude / 10000.0 / 60.0; } }
         public int SignalAisLongitude { get; set; }
         public int SignalAisLatitude { get; set; }
         public byte SignalForm { get; set; }

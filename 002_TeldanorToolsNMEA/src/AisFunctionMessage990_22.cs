@@ -31,14 +31,14 @@ namespace Teldanor.Tools.NMEA
             // Only two degree digits are read, so a three-digit longitude degree would be cut off.
             Int32 grad = Convert.ToInt16(value.Substring(0, 2));
             Double min = Convert.ToDouble(value.Substring(2, 7), CultureInfo.InvariantCulture);
-            char A = value[value.Length - 1];
+            char hemisphere = value[value.Length - 1];
 
             int sign = 1;
             // South and west give negative values. Any other trailing character leaves the value
             // positive.
-            if (A == 'S' || A == 'W')
+            if (hemisphere == 'S' || hemisphere == 'W')
                 sign = -1;
-            return ((Double)grad + (min / 60.0)) * (double)sign;
+            return (grad + (min / 60.0)) * sign;
         }
 
         public new static AisFunctionMessage990_22 Parse(byte[] msgBytes, int offset)
@@ -76,7 +76,6 @@ namespace Teldanor.Tools.NMEA
 
             // REMOVE CRLF TEILE   Start ----------------------------------------------
             longText = Regex.Replace(longText, @"\r\n?|\n", "");
-            int index = longText.IndexOf("");
             // REMOVE CRLF TEILE   End ------------------------------------------------
 
 

@@ -31,7 +31,7 @@ namespace Teldanor.Tools.NMEA
             // flag.
             tmpMessage.SequenceNumber = (byte)StringHelper.GetUInt(msgBytes, 38, 39);
             tmpMessage.DestinationId = StringHelper.GetUInt(msgBytes, 40, 40 + 29);
-            tmpMessage.RetransmitFlag = (AisRetransmitFlag)(byte)StringHelper.GetUInt(msgBytes, 70, 70);
+            tmpMessage.RetransmitFlag = (AisRetransmitFlag)StringHelper.GetUInt(msgBytes, 70, 70);
             // Text starts at bit 72 and is up to 936 bits long, which is 156 six-bit characters.
             tmpMessage.SafetyText = StringHelper.GetString(msgBytes, 72, 72 + 936 - 1, fillBits);
 

@@ -51,7 +51,7 @@ namespace Teldanor.Tools.NMEA
             tmpMessage.ClassBDSCFlag = (AisClassBDSCFlag)StringHelper.GetByte(msgBytes, 143, 143);
             tmpMessage.ClassBBandFlag = (AisClassBBandFlag)StringHelper.GetByte(msgBytes, 144, 144);
             tmpMessage.ClassBMessage22Flag = (AisClassBMessage22Flag)StringHelper.GetByte(msgBytes, 145, 145);
-            tmpMessage.ModeFlag = (AisAssignedModeFlag)(byte)StringHelper.GetUInt(msgBytes, 146, 146);
+            tmpMessage.ModeFlag = (AisAssignedModeFlag)StringHelper.GetUInt(msgBytes, 146, 146);
             tmpMessage.RaimFlag = (AisRAIMFlag)StringHelper.GetByte(msgBytes, 147, 147);
             // The selector bit decides how the 19-bit communication state that follows should be
             // read. It is stored raw here.

@@ -81,12 +81,12 @@ namespace Teldanor.Tools.NMEA
         {
             AisMessage_1_2_3 message = new AisMessage_1_2_3();
 
-            message.NavigationalStatus = (AisNavigationalStatus)(byte)StringHelper.GetUInt(msgBytes, 38, 41);
+            message.NavigationalStatus = (AisNavigationalStatus)StringHelper.GetUInt(msgBytes, 38, 41);
             //Rate of turn
             message.AISRot = (Int16)StringHelper.GetInt(msgBytes, 42, 49);
 
             message.AisSog = (UInt16)StringHelper.GetUInt(msgBytes, 50, 59);
-            message.PositionAccuracy = (AisPositionAccuracy)(byte)StringHelper.GetUInt(msgBytes, 60, 60);
+            message.PositionAccuracy = (AisPositionAccuracy)StringHelper.GetUInt(msgBytes, 60, 60);
 
             //ITU-R M.1371-4 | 61 | 28 | Longitude in 1/10000 min (±180 °, East = positive (as per 2’s complement),
             //        West = negative (as per 2’s complement). 181= (6791AC0h) = not available = default.
@@ -100,10 +100,10 @@ namespace Teldanor.Tools.NMEA
             message.TrueHeading = (UInt16)StringHelper.GetUInt(msgBytes, 128, 136);
             message.TimeStamp = (byte)StringHelper.GetUInt(msgBytes, 137, 142);
 
-            message.BlueSign = (AisBlueSign)(byte)StringHelper.GetUInt(msgBytes, 143, 144);
+            message.BlueSign = (AisBlueSign)StringHelper.GetUInt(msgBytes, 143, 144);
             message.Spare = (byte)StringHelper.GetUInt(msgBytes, 145, 147);
 
-            message.RaimFlag = (AisRAIMFlag)(byte)StringHelper.GetUInt(msgBytes, 148, 148);
+            message.RaimFlag = (AisRAIMFlag)StringHelper.GetUInt(msgBytes, 148, 148);
             // The range 149 to 167 is inclusive and therefore 19 bits.
             message.CommunicationState = (int)StringHelper.GetUInt(msgBytes, 149, 149 + 18);
             return message;

@@ -17,8 +17,8 @@ namespace Teldanor.Tools.NMEA
         public static new AisMessage_25 Parse(byte[] msgBytes)
         {
             AisMessage_25 message = new AisMessage_25();
-            message.DestinationIndicator = (AisDestinationIndicator)(byte)StringHelper.GetUInt(msgBytes, 38, 38);
-            message.BinaryDataFlag = (AisBinaryDataFlag)(byte)StringHelper.GetUInt(msgBytes, 39, 39);
+            message.DestinationIndicator = (AisDestinationIndicator)StringHelper.GetUInt(msgBytes, 38, 38);
+            message.BinaryDataFlag = (AisBinaryDataFlag)StringHelper.GetUInt(msgBytes, 39, 39);
             // Without a destination id, the 30 bits at 40 to 69 belong to the binary data; both
             // branches end at bit 167.
             if (message.DestinationIndicator == AisDestinationIndicator.BroadCast)

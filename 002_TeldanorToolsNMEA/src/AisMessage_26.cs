@@ -31,9 +31,9 @@ namespace Teldanor.Tools.NMEA
         {
             AisMessage_26 message = new AisMessage_26();
 
-            message.DestinationIndicator = (AisDestinationIndicator)(byte)StringHelper.GetUInt(msgBytes, 38, 38);
+            message.DestinationIndicator = (AisDestinationIndicator)StringHelper.GetUInt(msgBytes, 38, 38);
 
-            message.BinaryDataFlag = (AisBinaryDataFlag)(byte)StringHelper.GetUInt(msgBytes, 39, 39);
+            message.BinaryDataFlag = (AisBinaryDataFlag)StringHelper.GetUInt(msgBytes, 39, 39);
             int start;
             int length;
             // A broadcast has no 30-bit destination id, so its data starts at bit 40 instead of
@@ -85,7 +85,7 @@ namespace Teldanor.Tools.NMEA
 
             // The selector flag and communication state follow whatever slot was read last, so
             // their position moves with the number of slots parsed.
-            message.CommunicationStateSelectorFlag = (AisCommunicationStateSelectorFlag)(byte)StringHelper.GetUInt(msgBytes, start, start);
+            message.CommunicationStateSelectorFlag = (AisCommunicationStateSelectorFlag)StringHelper.GetUInt(msgBytes, start, start);
             start++;
             message.CommunicationState = (int)StringHelper.GetUInt(msgBytes, start, start + 19 - 1);
 

@@ -67,7 +67,7 @@ namespace Teldanor.Tools.NMEA
             tmpMessage.AisLatitude = StringHelper.GetInt(msgBytes, 107, 133);
             tmpMessage.PositionFixingDevice = (AisTypeOfElectronicPositionFixingDevice)StringHelper.GetByte(msgBytes, 134, 137);
             // Bits 138 to 147 are skipped. RAIM is at bit 148, then a 19-bit communication state.
-            tmpMessage.RaimFlag = (AisRAIMFlag)(byte)StringHelper.GetUInt(msgBytes, 148, 148);
+            tmpMessage.RaimFlag = (AisRAIMFlag)StringHelper.GetUInt(msgBytes, 148, 148);
             tmpMessage.CommunicationState = (int)StringHelper.GetUInt(msgBytes, 149, 167);
             
             return tmpMessage;

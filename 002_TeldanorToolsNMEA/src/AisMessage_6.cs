@@ -31,7 +31,7 @@ namespace Teldanor.Tools.NMEA
             AisMessage_6 tmpMessage = new AisMessage_6();
             tmpMessage.SequenceNumber = StringHelper.GetByte(msgBytes, 38, 39);
             tmpMessage.DestinationId = StringHelper.GetUInt(msgBytes, 40, 40 + 29);
-            tmpMessage.RetransmitFlag = (AisRetransmitFlag)(byte)StringHelper.GetUInt(msgBytes, 70, 70);
+            tmpMessage.RetransmitFlag = (AisRetransmitFlag)StringHelper.GetUInt(msgBytes, 70, 70);
 
             // msgBytes holds one 6-bit symbol per byte, so Length * 6 is the payload length in
             // bits. Data stays null unless there are bits past 72.

@@ -37,7 +37,7 @@ namespace Teldanor.Tools.NMEA
             message.Altitude = (UInt16)StringHelper.GetUInt(msgBytes, 38, 49);
 
             message.AisSog = (UInt16)StringHelper.GetUInt(msgBytes, 50, 59);
-            message.PositionAccuracy = (AisPositionAccuracy)(byte)StringHelper.GetUInt(msgBytes, 60, 60);
+            message.PositionAccuracy = (AisPositionAccuracy)StringHelper.GetUInt(msgBytes, 60, 60);
 
             //ITU-R M.1371-4 | 61 | 28 | Longitude in 1/10000 min (±180 °, East = positive (as per 2’s complement),
             //        West = negative (as per 2’s complement). 181= (6791AC0h) = not available = default.
@@ -53,11 +53,11 @@ namespace Teldanor.Tools.NMEA
             message.AltitudeSensor = (AltitudeSensor)StringHelper.GetUInt(msgBytes, 134, 134);
 
             // Bits 135-141 and 143-145 are not read.
-            message.Dte = (AisDTEFlag)(byte)StringHelper.GetUInt(msgBytes, 142, 142);
-            message.AssignedModeFlag = (AisAssignedModeFlag)(byte)StringHelper.GetUInt(msgBytes, 146, 146);
+            message.Dte = (AisDTEFlag)StringHelper.GetUInt(msgBytes, 142, 142);
+            message.AssignedModeFlag = (AisAssignedModeFlag)StringHelper.GetUInt(msgBytes, 146, 146);
 
-            message.RaimFlag = (AisRAIMFlag)(byte)StringHelper.GetUInt(msgBytes, 147, 147);
-            message.CommunicationStateSelectorFlag = (AisCommunicationStateSelectorFlag)(byte)StringHelper.GetUInt(msgBytes, 148, 148);
+            message.RaimFlag = (AisRAIMFlag)StringHelper.GetUInt(msgBytes, 147, 147);
+            message.CommunicationStateSelectorFlag = (AisCommunicationStateSelectorFlag)StringHelper.GetUInt(msgBytes, 148, 148);
             message.CommunicationState = (int)StringHelper.GetUInt(msgBytes, 149, 149 + 18);
 
             return message;
