@@ -37,8 +37,7 @@ namespace Teldanor.Ecdis.Primitives
 
         public static bool ValidCOG(double value)
         {
-            // COGNotDefined-360 is 0, so the upper bound is 359.9.
-            return value <= ((COGNotDefined-360)+359.9) && value >= 0;
+            return value <= 359.9 && value >= 0;
         }
 
         public static bool ValidSOG(double value)
