@@ -33,7 +33,7 @@ namespace Teldanor.MobileNav
 			Dialog.Window.SetLayout(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             // As in the other dialogs, a style set in OnResume applies only to dialogs created
             // later.
-            SetStyle((int)DialogFragmentStyle.Normal, 16974126);
+            SetStyle((int)DialogFragmentStyle.Normal, Android.Resource.Style.ThemeDeviceDefaultDialog);
 			base.OnResume();
 		}
 

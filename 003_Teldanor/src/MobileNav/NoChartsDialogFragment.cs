@@ -107,7 +107,7 @@ namespace Teldanor.MobileNav
 			Dialog.Window.SetLayout(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             // SetStyle takes effect only before the dialog is created, so calling it here does not
             // change the dialog that is already showing.
-            SetStyle((int)DialogFragmentStyle.Normal, 16974126);
+            SetStyle((int)DialogFragmentStyle.Normal, Android.Resource.Style.ThemeDeviceDefaultDialog);
 			base.OnResume();
 		}
 

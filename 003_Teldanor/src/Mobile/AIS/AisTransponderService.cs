@@ -172,7 +172,7 @@ namespace Teldanor.Mobile.AIS
 			host = intent.GetStringExtra("host");
 			update = intent.GetBooleanExtra("update", false);
 
-			Notification notification = new Notification(2130968728, "AisTransponderService in foreground");
+			Notification notification = new Notification(Teldanor.MobileNav.Resource.Drawable.Icon, "AisTransponderService in foreground");
 			var pendingIntent = PendingIntent.GetActivity(this, 0, new Intent(this, typeof(Teldanor.MobileNav.MainActivity)), 0);
 			notification.SetLatestEventInfo(this, "AisTransponderService", "AisTransponderService is running in the foreground", pendingIntent);
 

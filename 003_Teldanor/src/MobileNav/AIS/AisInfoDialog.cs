@@ -32,9 +32,9 @@ namespace Teldanor.MobileNav.AIS
     public class AisInfoDialog : Android.Support.V4.App.DialogFragment
     {
         /// <summary>
-        /// Raw Android theme resource id, passed to SetStyle in OnResume.
+        /// The Android theme passed to SetStyle in OnResume.
         /// </summary>
-        private const int AlertDialogStyle = 16974126;
+        private const int AlertDialogStyle = Android.Resource.Style.ThemeDeviceDefaultDialog;
 
         Button Button_ok;
         ListView aisInfoMmsiList;
