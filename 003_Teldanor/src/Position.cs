@@ -41,14 +41,14 @@ namespace Teldanor
 			return (radians * 180 / Math.PI + 360) % 360;
 		}
 
-		public double CalculateDistance(Position position1, Position position2, DistanceType distanceType1)
+		public double CalculateDistance(Position position1, Position position2, DistanceType distanceType)
 		{
 			double lat1 = ToRadians(position1.Latitude);
 			double lat2 = ToRadians(position2.Latitude);
 			double dLat = lat2 - lat1;
 			double dLon = ToRadians(position2.Longitude - position1.Longitude);
 			double a = Math.Pow(Math.Sin(dLat / 2), 2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Pow(Math.Sin(dLon / 2), 2);
-			return Radius(distanceType1) * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
+			return Radius(distanceType) * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
 		}
 
 		public double CalculateBearing(Position position1, Position position2)

@@ -20,7 +20,7 @@ namespace Teldanor
 	/// </summary>
 	public interface ICanCalculateDistance
 	{
-		double CalculateDistance(Position position1, Position position2, DistanceType distanceType1);
+		double CalculateDistance(Position position1, Position position2, DistanceType distanceType);
 	}
 
 	public interface ICanCalculateRhumbBearing

@@ -303,7 +303,7 @@ namespace Teldanor.MobileNav
 			int load = prefs.GetInt("loaded", 0);
 			int crew = prefs.GetInt("crew", 0);
 			int supPers = prefs.GetInt("supportingPersonnel", 0);
-			int passennt = prefs.GetInt("passengers", 0);
+			int passengers = prefs.GetInt("passengers", 0);
 			string destination = prefs.GetString("destination", null);
 			string etaStr = prefs.GetString("eta", null);
 			float length = prefs.GetFloat("length", 0);
@@ -425,7 +425,7 @@ namespace Teldanor.MobileNav
 			if (aisVoyage.Passengers != 0)
 				txtPassengers.Text = aisVoyage.Passengers.ToString();
 			else
-				txtPassengers.Text = passennt.ToString();
+				txtPassengers.Text = passengers.ToString();
 			// Auto fill-in the amount of persons on board
 			txtPersonsOnBoard.Text = (Convert.ToInt32(txtCrew.Text) + Convert.ToInt32(txtSupportingPersonnel.Text) + Convert.ToInt32(txtPassengers.Text)).ToString();
 			if (!String.IsNullOrEmpty(aisVoyage.Destination))

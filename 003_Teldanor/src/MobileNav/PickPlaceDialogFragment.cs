@@ -480,9 +480,9 @@ namespace Teldanor.MobileNav
         /// </summary>
         internal void GetFilteredPlaces(string filter)
         {
-            var del = placesList.Where(s => s.Object == "TEXTS" && s.Type == 1 && s.ObjectName.ToUpper().Contains(filter.ToUpper())).OrderBy(s => s.ObjectName);
+            var filtered = placesList.Where(s => s.Object == "TEXTS" && s.Type == 1 && s.ObjectName.ToUpper().Contains(filter.ToUpper())).OrderBy(s => s.ObjectName);
             DataItems.Clear();
-            foreach (var item in del)
+            foreach (var item in filtered)
             {
                 DataItems.Add(item.ObjectName);
             }

@@ -20,10 +20,7 @@ namespace Teldanor.MobileNav
     [Activity(Theme = "@style/Theme.Splash", MainLauncher = true, NoHistory = true)]
     public class SplashActivity : Activity
     {
-        /// <summary>
-        /// Only the two storage permissions are requested, despite the field name.
-        /// </summary>
-        readonly string[] PermissionsLocation =
+        readonly string[] PermissionsStorage =
         {
           Android.Manifest.Permission.ReadExternalStorage,
           Android.Manifest.Permission.WriteExternalStorage
@@ -32,7 +29,7 @@ namespace Teldanor.MobileNav
         /// The request code is passed to RequestPermissions but OnRequestPermissionsResult never
         /// checks it.
         /// </summary>
-        const int RequestLocationId = 0;
+        const int RequestStorageId = 0;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -68,7 +65,7 @@ namespace Teldanor.MobileNav
                 
                 // If the user keeps refusing, this request and the result callback repeat with no
                 // upper limit.
-                RequestPermissions(PermissionsLocation, RequestLocationId);
+                RequestPermissions(PermissionsStorage, RequestStorageId);
             }
         }
         public void ContinueStartUp()
@@ -114,8 +111,8 @@ namespace Teldanor.MobileNav
         {
             // The two defaults are different strings, so if neither file has a BuildId line the
             // result is still "changed".
-            string buildFromApp = "Empty";
-            string buildFromAppData = "NotDefined";
+            string buildFromAppData = "Empty";
+            string buildFromApp = "NotDefined";
 
             using (var textReader = new StreamReader(Assets.Open("App_Info.ini")))
             {
@@ -128,15 +125,14 @@ namespace Teldanor.MobileNav
                     // Each line is split as "key:value"; a line without ':' has no split[1] and
                     // throws IndexOutOfRangeException.
                     var split = line.Split(':');
-                    var ID = split[0];
+                    var key = split[0];
                     // With more than one ':' only the text before the second ':' is kept as the
                     // value.
-                    var Name = split[1];
-                    if (ID == "BuildId")
+                    var value = split[1];
+                    if (key == "BuildId")
                     {
-                        // Despite the name, this holds the BuildId from the bundled asset; the
-                        // last BuildId line wins.
-                        buildFromAppData = Name;
+                        // The BuildId from the bundled asset; the last BuildId line wins.
+                        buildFromApp = value;
                     }
                 }
             }
@@ -155,20 +151,19 @@ namespace Teldanor.MobileNav
                             break;
 
                         var split = line.Split(':');
-                        var ID = split[0];
-                        var Name = split[1];
-                        if (ID == "BuildId")
+                        var key = split[0];
+                        var value = split[1];
+                        if (key == "BuildId")
                         {
-                            // Despite the name, this holds the BuildId from the unpacked copy on
-                            // disk.
-                            buildFromApp = Name;
+                            // The BuildId from the unpacked copy on disk.
+                            buildFromAppData = value;
                         }
                     }
                 }
 
                 // Compared as exact strings, so a difference in case or stray spaces also counts
                 // as a new build.
-                if (buildFromAppData != buildFromApp)
+                if (buildFromApp != buildFromAppData)
                 {
                     return true;
                 }

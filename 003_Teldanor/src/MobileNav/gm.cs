@@ -281,10 +281,10 @@ namespace Teldanor.MobileNav
 			}
 
 			bool showPositionInfo = false;
-			bool showShipInfoStr = false;
+			bool showShipInformation = false;
 
 
-			if (showShipInfo == "true" || showShipInfo == null) { showShipInfoStr = true; } else { showShipInfoStr = false; }
+			if (showShipInfo == "true" || showShipInfo == null) { showShipInformation = true; } else { showShipInformation = false; }
 			if (showPosInfo == "true" || showPosInfo == null) { showPositionInfo = true; } else { showPositionInfo = false; }
 
 
@@ -297,7 +297,7 @@ namespace Teldanor.MobileNav
 				LLPosLeftSide.Visibility = ViewStates.Gone;
 			}
 
-			if (showShipInfoStr)
+			if (showShipInformation)
 			{
 				LLShipPos.Visibility = ViewStates.Visible;
 			}
@@ -307,7 +307,7 @@ namespace Teldanor.MobileNav
 			}
 
             // The bottom holder is hidden only when both panels are hidden.
-            if ((showShipInfoStr) | (showPositionInfo))
+            if ((showShipInformation) | (showPositionInfo))
             {
 				LLBottomInfoHolder.Visibility = ViewStates.Visible;
 			}

@@ -94,7 +94,7 @@ namespace Teldanor.Mobile.AIS
 
         private AisDB DbAis = new AisDB();
 
-        bool doStuffFlag;
+        bool receiving;
 
         public AisServiceBinder binder;
 
@@ -114,14 +114,14 @@ namespace Teldanor.Mobile.AIS
         {
             base.OnStart(intent, startId);
             Log.Debug("AisService", "AisService started");
-            DoStuff();
+            StartReceiving();
         }
 
 
         public override void OnDestroy()
         {
             base.OnDestroy();
-           doStuffFlag = false;
+           receiving = false;
            
             receiver.Quit();
             receiver.Disconnect();
@@ -131,7 +131,7 @@ namespace Teldanor.Mobile.AIS
         public override bool StopService(Intent name)
         {
             base.StopService(name);
-            doStuffFlag = false;
+            receiving = false;
             receiver.Quit();
             receiver.Disconnect();
             return true;
@@ -171,7 +171,7 @@ namespace Teldanor.Mobile.AIS
                 DbAis.OpenConnection();
                 DbAis.CreateTables();
             }
-            DoStuff();
+            StartReceiving();
             return StartCommandResult.RedeliverIntent;
         }
 
@@ -183,17 +183,17 @@ namespace Teldanor.Mobile.AIS
         /// The loop reconnects after each read session ends, and reports every failed connection
         /// at once, with no pause between attempts.
         /// </summary>
-        public void DoStuff()
+        public void StartReceiving()
         {
             receiver.Range = range;
-            if (doStuffFlag)
+            if (receiving)
             {
                 return;
             }
-            doStuffFlag = true;
+            receiving = true;
             new System.Threading.Thread(new ThreadStart(() =>
             {
-                while (doStuffFlag)
+                while (receiving)
                 {
                     if (receiver.Connect(host, port))
                     {
@@ -281,7 +281,7 @@ namespace Teldanor.Mobile.AIS
         public void StopAis()
         {
             StopSelf();
-            doStuffFlag = false;
+            receiving = false;
             receiver.Quit();
             receiver.Disconnect();
         }

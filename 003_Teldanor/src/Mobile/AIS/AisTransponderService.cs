@@ -68,7 +68,7 @@ namespace Teldanor.Mobile.AIS
 		public delegate void AisTransponderEndServiceHandler(object sender);
 
 		public AisTransponderServiceBinder binder;
-		bool doStuffFlag = false;
+		bool jobStarted = false;
 		Teldanor.MobileNav.AisTransponderComm aisTransponderComm;
 		private Teldanor.MobileNav.AIS.AisVoyage aisVoyageData;
 		private string host;
@@ -117,11 +117,11 @@ namespace Teldanor.Mobile.AIS
 		public void WriteToTransponder()
 		{
 			var comm = aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
-			doStuffFlag = true;
+			jobStarted = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
 				comm.PushData();
-				doStuffFlag = true;
+				jobStarted = true;
 				if (EndService != null)
 				{
 					EndService(this);
@@ -137,7 +137,7 @@ namespace Teldanor.Mobile.AIS
 		internal void ReadFromTransponder()
 		{
 			var comm = aisTransponderComm = new Teldanor.MobileNav.AisTransponderComm(aisVoyageData) { Host = host, Port = port };
-			doStuffFlag = true;
+			jobStarted = true;
 			new System.Threading.Thread(new ThreadStart(delegate
 			{
 				comm.PollForData();

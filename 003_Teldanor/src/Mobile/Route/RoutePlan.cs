@@ -506,11 +506,11 @@ namespace Teldanor.Mobile.Route
         /// <summary>
         /// Compares by Id, so any waypoint sharing the given Id keeps its flag.
         /// </summary>
-        public void ClearSelectedWayPoints(WayPoint id)
+        public void ClearSelectedWayPoints(WayPoint selected)
         {
             for (int i = 0; i < WayPointList.Count; i++)
             {
-                if (id.Id != WayPointList[i].Id)
+                if (selected.Id != WayPointList[i].Id)
                 {
                     WayPointList[i].Selected = false;
                 }

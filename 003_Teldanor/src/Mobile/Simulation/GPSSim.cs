@@ -129,9 +129,9 @@ namespace Teldanor.Mobile.Simulation
         public void LoadData(StreamReader data)
         {
 
-            XDocument boekDoc = XDocument.Load(data);
+            XDocument trackDoc = XDocument.Load(data);
 
-            var items = from pos in boekDoc.Descendants()
+            var items = from pos in trackDoc.Descendants()
                         where pos.Name == "Position"
                         select pos;
 

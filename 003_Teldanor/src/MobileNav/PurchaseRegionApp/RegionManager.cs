@@ -127,19 +127,17 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
 		public Boolean AddRegion(Region reg)
 		{
 			//combined update and add in updateRegion() changed return value to true bc this function is used by Update PurchaseActivity and OnDowlandProgressChanged in PurchaseActivity
-			Boolean newReg = false; ;
+			Boolean regionExists = false; ;
 			Region updReg = new Region();
 			foreach(Region r in GetAllRegions())
 			{
 				if(r.ProductId == reg.ProductId)
 				{
 					updReg = r;
-					// Despite its name, true here means a stored row with this ProductId was
-					// found.
-					newReg = true;
+					regionExists = true;
 				}
 			}
-			if (!newReg)
+			if (!regionExists)
 			{
 				// Insert gives reg a new auto-increment ID.
 				DB.Insert(reg);
@@ -388,13 +386,13 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
 			IList<Region> LocalRegions = new List<Region>();
 			LocalRegions = DB.Query<Region>("SELECT * FROM Region");
 
-			foreach (Region APP in regionUpdateDates)
+			foreach (Region serverRegion in regionUpdateDates)
 			{
 				foreach (Region localRegion in LocalRegions)
 				{
-					if(APP.ProductId == localRegion.ProductId)
+					if(serverRegion.ProductId == localRegion.ProductId)
 					{
-						localRegion.lastAvailableUpdate = APP.lastAvailableUpdate;
+						localRegion.lastAvailableUpdate = serverRegion.lastAvailableUpdate;
 						DB.Update(localRegion);
 					}
 				}
