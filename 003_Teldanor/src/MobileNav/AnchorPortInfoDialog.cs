@@ -155,12 +155,12 @@ namespace Teldanor.MobileNav
             if (!(String.IsNullOrEmpty(txtOndertekening.Text)) && !(String.IsNullOrEmpty(txtAankomstdatum.Text)) && !(String.IsNullOrEmpty(txtVertrekdatum.Text)))
             {
                 imgEmail.Enabled = true;
-                imgEmail.Alpha = (float)1;
+                imgEmail.Alpha = 1f;
             }
             else
             {
                 imgEmail.Enabled = false;
-                imgEmail.Alpha = (float)0.25;
+                imgEmail.Alpha = 0.25f;
             }
         }
 
@@ -177,7 +177,7 @@ namespace Teldanor.MobileNav
             else
                 dt = DateTime.Today;
 
-            customDateTimePickerDialog.dateTime = Convert.ToDateTime(dt);
+            customDateTimePickerDialog.dateTime = dt;
             customDateTimePickerDialog.okDateTimePickerPressed += customDateTimePickerDialog_okDateTimePickerPressed;
             customDateTimePickerDialog.Show(FragmentManager, "DateTimePicker");
             // Both date fields share one picker callback, so this tag decides which field receives

@@ -385,7 +385,7 @@ namespace Teldanor.MobileNav
 			}
 			else
 			{
-				string imoStr = shipTypeImoList.Where(stil => stil.id == Convert.ToInt32(shipTypeImoInt)).Select(stil => stil.Description).FirstOrDefault();
+				string imoStr = shipTypeImoList.Where(stil => stil.id == shipTypeImoInt).Select(stil => stil.Description).FirstOrDefault();
 				int shipTypeImoIndex = shipTypeImoListDescriptions.FindIndex(x => x.Equals(imoStr));
 				if (shipTypeImoIndex == -1) {
 					shipTypeImoIndex = 0;
@@ -403,7 +403,7 @@ namespace Teldanor.MobileNav
 			}
 			else
 			{
-				string eriStr = shipTypeEriList.Where(stil => stil.id == Convert.ToInt32(shipTypeEriInt)).Select(stil => stil.Description).FirstOrDefault();
+				string eriStr = shipTypeEriList.Where(stil => stil.id == shipTypeEriInt).Select(stil => stil.Description).FirstOrDefault();
 				int shipTypeEriIndex = shipTypeEriListDescriptions.FindIndex(x => x.Equals(eriStr));
 				if (shipTypeEriIndex == -1) {
 					shipTypeEriIndex = 0;
@@ -504,9 +504,8 @@ namespace Teldanor.MobileNav
 				savedAisVoyage.Draught = Convert.ToDouble(txtDraught.Text, CultureInfo.InvariantCulture);
 			if (txtAirdraught.Text != "")
 				savedAisVoyage.AirDraught = Convert.ToDouble(txtAirdraught.Text, CultureInfo.InvariantCulture);
-			// The position is cast through byte to the enum. The list must stay short enough that
-			// positions fit the enum's range.
-			savedAisVoyage.NavStat = (Teldanor.AIS.Types.NavigationalStatus)(byte) spNavStat.SelectedItemPosition;
+			// The list must stay short enough that positions fit the enum's range.
+			savedAisVoyage.NavStat = (Teldanor.AIS.Types.NavigationalStatus) spNavStat.SelectedItemPosition;
 			if (txtAssistingTugs.Text != "")
 				savedAisVoyage.AssistingTugs = Convert.ToInt32(txtAssistingTugs.Text, CultureInfo.InvariantCulture);
             // The blue sign status comes from the incoming object, not from the text view. The

@@ -67,7 +67,6 @@ namespace Teldanor.MobileNav
 			{
 				dateTime = Convert.ToDateTime(savedInstanceState.GetString("dateTime"));
 			}
-			var date = dateTime;
 
 			if (dtpDate != null)
 			{
@@ -98,10 +97,9 @@ namespace Teldanor.MobileNav
 		public override void OnSaveInstanceState(Bundle outState)
 		{
 			//save date time string in the bundle
-			var newDateTime = dateTime;
 			// Only the property value is saved, not the current picker positions, and the string
 			// uses the current culture's format.
-			outState.PutString("dateTime", newDateTime.ToString());
+			outState.PutString("dateTime", dateTime.ToString());
 			base.OnSaveInstanceState(outState);
 		}
 		#endregion

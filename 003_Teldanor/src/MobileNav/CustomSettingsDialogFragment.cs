@@ -153,7 +153,7 @@ namespace Teldanor.MobileNav
 					{
 						// The stored value was written from SeekBar.Progress, so it parses as a
 						// small integer.
-						TextSize.Progress = (int)Convert.ToInt16(retrieveTextSize);
+						TextSize.Progress = Convert.ToInt16(retrieveTextSize);
 					}
 				}
 
@@ -205,7 +205,7 @@ namespace Teldanor.MobileNav
 					// This maps a stored brightness in the 0.1 to 1.0 range to progress 0 to 9.
 					// For example, "0.5" gives 0.5*10-1 = 4. The string is parsed with the current
 					// culture.
-					seekbarBrightness.Progress = (int)Convert.ToInt16( Convert.ToDouble(retrieveBrightness) * 10 - 1);
+					seekbarBrightness.Progress = Convert.ToInt16( Convert.ToDouble(retrieveBrightness) * 10 - 1);
 				}
 
 				if (mapShown == "google")
@@ -246,7 +246,7 @@ namespace Teldanor.MobileNav
 				string saveTextSize = TextSize.Progress.ToString();
 
 				//get brightness
-				string saveBrightness = ((float)(seekbarBrightness.Progress + 1) / 10f).ToString();
+				string saveBrightness = ((seekbarBrightness.Progress + 1) / 10f).ToString();
 
 				LinearLayout llMenu = Activity.FindViewById<LinearLayout>(Resource.Id.llMenu);
 				LinearLayout llShipInfo = Activity.FindViewById<LinearLayout>(Resource.Id.llShipInfo);

@@ -336,19 +336,15 @@ namespace Teldanor.MobileNav
                         // Resolves the selected name to its database object just before use.
                         place.SelectedObject = place.GetPlace(place.SelectedPlace);
                         var pos = new Position(place.SelectedObject.Lat, place.SelectedObject.Lon);
-                        var oko = new DialogPickChartArgs() { Position = pos };
-                        okPressed(this, oko);
+                        okPressed(this, new DialogPickChartArgs() { Position = pos });
                         break;
                     case "regions":
                         pos = new Position(selectedRegion.centerLat, selectedRegion.centerLon);
-                        oko = new DialogPickChartArgs() { Position = pos };
-                        okPressed(this, oko);
+                        okPressed(this, new DialogPickChartArgs() { Position = pos });
                         break;
                     case "latlon":
-                        string lat = txtLat1.Text.TrimEnd().TrimStart() + "." + txtLat2.Text.TrimEnd().TrimStart();
                         string lat1 = txtLat1.Text.TrimEnd().TrimStart();
                         string lat2 = txtLat2.Text.TrimEnd().TrimStart();
-                        string lon = txtLon1.Text.TrimEnd().TrimStart() + "." + txtLon2.Text.TrimEnd().TrimStart();
                         string lon1 = txtLon1.Text.TrimEnd().TrimStart();
                         double lonDeg = Convert.ToDouble(lon1, CultureInfo.InvariantCulture);
                         // Minutes are divided by 60 to become decimal degrees, e.g. 30 minutes
@@ -360,13 +356,11 @@ namespace Teldanor.MobileNav
                         // added, so "-5" and "30" give -5.5 rather than -4.5. A degrees value of
                         // "-0" still counts as negative because the test is on the text.
                         pos = new Position(lat1.StartsWith("-") ? latDeg - latMin : latDeg + latMin, lon1.StartsWith("-") ? lonDeg - lonMin : lonDeg + lonMin);
-                        oko = new DialogPickChartArgs() { Position = pos };
-                        okPressed(this, oko);
+                        okPressed(this, new DialogPickChartArgs() { Position = pos });
                         break;
                     case "anchorPorts":
                         pos = new Position(selectedAnchorPort.lat, selectedAnchorPort.lon);
-                        oko = new DialogPickChartArgs() { Position = pos };
-                        okPressed(this, oko);
+                        okPressed(this, new DialogPickChartArgs() { Position = pos });
                         break;
 
                 }

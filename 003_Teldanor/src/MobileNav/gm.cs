@@ -352,8 +352,7 @@ namespace Teldanor.MobileNav
 				// Rounds the camera bearing to a 15° step before storing it, so the rotate buttons
 				// always step from a multiple of 15. For example, a bearing of 52.9 becomes 52
 				// after truncation, leaves a rest of 7 and rounds up to 60.
-				int roundedHeading = RoundNumNearestTo15(e.P0.Bearing);
-				currentChartPosition.Heading = roundedHeading;
+				currentChartPosition.Heading = RoundNumNearestTo15(e.P0.Bearing);
 			}
 		}
 

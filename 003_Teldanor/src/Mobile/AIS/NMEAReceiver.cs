@@ -172,21 +172,19 @@ namespace Teldanor.Mobile.AIS
 							if (mess0.MessageId >= 1 && mess0.MessageId <= 3)
 							{
 								Vdo.UserId = mess0.UserId.ToString();
-								var msg1 = mess0 as AisMessage_1_2_3;
-								Vdo.TimeStamp = msg1.TimeStamp;
-								Vdo.TrueHeading = msg1.TrueHeading;
-								Vdo.Rot = msg1.Rot;
 								AisMessage_1_2_3 mess1_2_3 = mess0 as AisMessage_1_2_3;
+								Vdo.TimeStamp = mess1_2_3.TimeStamp;
+								Vdo.TrueHeading = mess1_2_3.TrueHeading;
+								Vdo.Rot = mess1_2_3.Rot;
 								Vdo.Latitude = mess1_2_3.Latitude;
 								Vdo.Longitude = mess1_2_3.Longitude;
-								AisMessage_1_2_3 message123 = mess0 as AisMessage_1_2_3;
-								Vdo.Cog = message123.Cog;
-								Vdo.Sog = message123.Sog;
+								Vdo.Cog = mess1_2_3.Cog;
+								Vdo.Sog = mess1_2_3.Sog;
 								if (NmeaVDOReceived != null)
 								{
 									NmeaVDOReceived(this, new NmeaMessIdReceivedEventArgs { MessageId = mess0.MessageId.ToString() });
 								}
-								msg1 = null;
+								mess1_2_3 = null;
 							}
 							else if (mess0.MessageId == 5)
 							{
@@ -215,32 +213,32 @@ namespace Teldanor.Mobile.AIS
 								Vdo.UserId = mess8.UserId.ToString();
 								if (mess8.Data.FunctionId == 10)
 								{
-									AisFunctionMessage200_10 mess21_10 = mess8.Data as AisFunctionMessage200_10;
-									Vdo.TypeOfShipInland = Convert.ToInt32(mess21_10.ShipOrCombinationType);
+									AisFunctionMessage200_10 mess200_10 = mess8.Data as AisFunctionMessage200_10;
+									Vdo.TypeOfShipInland = Convert.ToInt32(mess200_10.ShipOrCombinationType);
 									// Draught arrives in hundredths, e.g. 250 becomes 2.5.
-									Vdo.Depth = Convert.ToDouble(mess21_10.Draught) / 100;
-									Vdo.DangerousCargo = Convert.ToByte(mess21_10.HazardousCargo);
-									Vdo.Loaded = Convert.ToByte(mess21_10.LoadedStatus);
+									Vdo.Depth = Convert.ToDouble(mess200_10.Draught) / 100;
+									Vdo.DangerousCargo = Convert.ToByte(mess200_10.HazardousCargo);
+									Vdo.Loaded = Convert.ToByte(mess200_10.LoadedStatus);
 									// Integer division drops the remainder: 1105 becomes 110.
-									Vdo.Lenght = mess21_10.ShipsLength / 10;
-									Vdo.Width = mess21_10.ShipsWidth / 10;
+									Vdo.Lenght = mess200_10.ShipsLength / 10;
+									Vdo.Width = mess200_10.ShipsWidth / 10;
 								}
 								if (mess8.Data.FunctionId == 21)
 								{
-									AisFunctionMessage200_21 mess21 = mess8.Data as AisFunctionMessage200_21;
-									Vdo.Height = mess21.AirDraught;
-									Vdo.Eta = mess21.EtaDay.ToString() + "/" + mess21.EtaMonth.ToString() + " " +
-										mess21.EtaHour.ToString() + ":" + mess21.EtaMinute.ToString();
+									AisFunctionMessage200_21 mess200_21 = mess8.Data as AisFunctionMessage200_21;
+									Vdo.Height = mess200_21.AirDraught;
+									Vdo.Eta = mess200_21.EtaDay.ToString() + "/" + mess200_21.EtaMonth.ToString() + " " +
+										mess200_21.EtaHour.ToString() + ":" + mess200_21.EtaMinute.ToString();
 								}
 								if (mess8.Data.FunctionId == 55)
 								{
-									AisFunctionMessage200_55 mess21 = mess8.Data as AisFunctionMessage200_55;
-									Vdo.CrewMembersOnBoard = mess21.CrewMembersOnBoard;
-									Vdo.PassengersOnBoard = mess21.PassengersOnBoard;
-									Vdo.ShipBoardPersonnelOnBoard = mess21.ShipBoardPersonnelOnBoard;
+									AisFunctionMessage200_55 mess200_55 = mess8.Data as AisFunctionMessage200_55;
+									Vdo.CrewMembersOnBoard = mess200_55.CrewMembersOnBoard;
+									Vdo.PassengersOnBoard = mess200_55.PassengersOnBoard;
+									Vdo.ShipBoardPersonnelOnBoard = mess200_55.ShipBoardPersonnelOnBoard;
 									// Persons is always the sum of the three counts, so it moves
 									// with each function 55 message.
-									Vdo.Persons = mess21.CrewMembersOnBoard + mess21.PassengersOnBoard + mess21.ShipBoardPersonnelOnBoard;
+									Vdo.Persons = mess200_55.CrewMembersOnBoard + mess200_55.PassengersOnBoard + mess200_55.ShipBoardPersonnelOnBoard;
 								}
 								if (NmeaVDOReceived != null)
 								{
@@ -440,7 +438,7 @@ namespace Teldanor.Mobile.AIS
 			if (mess1_2_3 != null)
 			{
 				vdm.UserId = mess1_2_3.UserId.ToString();
-				vdm.Latitude = ((AisMessage_1_2_3)message).Latitude;
+				vdm.Latitude = mess1_2_3.Latitude;
 				vdm.Longitude = mess1_2_3.Longitude;
 				vdm.Cog = mess1_2_3.Cog;
 				// Sog is stored in km/h, e.g. 10 knots becomes 18.52.
@@ -477,28 +475,28 @@ namespace Teldanor.Mobile.AIS
 				vdm.UserId = mess8.UserId.ToString();
 				if (mess8.Data.FunctionId == 10)
 				{
-					AisFunctionMessage200_10 mess21_10 = mess8.Data as AisFunctionMessage200_10;
-					vdm.TypeOfShipInland = Convert.ToInt32(mess21_10.ShipOrCombinationType);
-					vdm.Depth = Convert.ToDouble(mess21_10.Draught) / 100;
-					vdm.DangerousCargo = Convert.ToByte(mess21_10.HazardousCargo);
-					vdm.Loaded = Convert.ToByte(mess21_10.LoadedStatus);
-					vdm.Lenght = mess21_10.ShipsLength / 10;
-					vdm.Width = mess21_10.ShipsWidth / 10;
+					AisFunctionMessage200_10 mess200_10 = mess8.Data as AisFunctionMessage200_10;
+					vdm.TypeOfShipInland = Convert.ToInt32(mess200_10.ShipOrCombinationType);
+					vdm.Depth = Convert.ToDouble(mess200_10.Draught) / 100;
+					vdm.DangerousCargo = Convert.ToByte(mess200_10.HazardousCargo);
+					vdm.Loaded = Convert.ToByte(mess200_10.LoadedStatus);
+					vdm.Lenght = mess200_10.ShipsLength / 10;
+					vdm.Width = mess200_10.ShipsWidth / 10;
 				}
 				if (mess8.Data.FunctionId == 21)
 				{
-					AisFunctionMessage200_21 mess21 = mess8.Data as AisFunctionMessage200_21;
-					vdm.Height = mess21.AirDraught;
-					vdm.Eta = mess21.EtaDay.ToString() + "/" + mess21.EtaMonth.ToString() + " " +
-						mess21.EtaHour.ToString() + ":" + mess21.EtaMinute.ToString();
+					AisFunctionMessage200_21 mess200_21 = mess8.Data as AisFunctionMessage200_21;
+					vdm.Height = mess200_21.AirDraught;
+					vdm.Eta = mess200_21.EtaDay.ToString() + "/" + mess200_21.EtaMonth.ToString() + " " +
+						mess200_21.EtaHour.ToString() + ":" + mess200_21.EtaMinute.ToString();
 				}
 				if (mess8.Data.FunctionId == 55)
 				{
-					AisFunctionMessage200_55 mess21 = mess8.Data as AisFunctionMessage200_55;
-					vdm.CrewMembersOnBoard = mess21.CrewMembersOnBoard;
-					vdm.PassengersOnBoard = mess21.PassengersOnBoard;
-					vdm.ShipBoardPersonnelOnBoard = mess21.ShipBoardPersonnelOnBoard;
-					vdm.Persons = mess21.CrewMembersOnBoard + mess21.PassengersOnBoard + mess21.ShipBoardPersonnelOnBoard;
+					AisFunctionMessage200_55 mess200_55 = mess8.Data as AisFunctionMessage200_55;
+					vdm.CrewMembersOnBoard = mess200_55.CrewMembersOnBoard;
+					vdm.PassengersOnBoard = mess200_55.PassengersOnBoard;
+					vdm.ShipBoardPersonnelOnBoard = mess200_55.ShipBoardPersonnelOnBoard;
+					vdm.Persons = mess200_55.CrewMembersOnBoard + mess200_55.PassengersOnBoard + mess200_55.ShipBoardPersonnelOnBoard;
 				}
 				Status = true;
 			}

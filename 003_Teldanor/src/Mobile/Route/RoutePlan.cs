@@ -293,8 +293,7 @@ namespace Teldanor.Mobile.Route
                             WayPoint lastWps = WayPointList[WayPointList.Count - 1];
                             bearing = pos.CalculateRhumbBearing(new Position(lastWps.Lat, lastWps.Lon),new Position( rd.Lat, rd.Lon));
                         }
-                        bool nw = false;
-                        WayPointList.Add(new WayPoint(rd.Lat, rd.Lon, WayPointList.Count, bearing, nw));
+                        WayPointList.Add(new WayPoint(rd.Lat, rd.Lon, WayPointList.Count, bearing, false));
                     }
                     // Selects the first waypoint and announces the route only when it has at least
                     // one point.
@@ -397,9 +396,8 @@ namespace Teldanor.Mobile.Route
                 // leaving ETA and time to go as they were.
                 try
                 {
-                    double passedHours = 0;
                     // Example: 12 km at 6 km/h gives 2 hours.
-                    passedHours = (_distanceToNextPoint / currSOG);
+                    double passedHours = _distanceToNextPoint / currSOG;
 
                     SelectedWayPoint.ETA = DateTime.Now.AddHours(passedHours);
                     // Stores the time to go as a date built from a day fraction.

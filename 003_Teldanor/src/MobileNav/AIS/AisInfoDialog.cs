@@ -106,7 +106,7 @@ namespace Teldanor.MobileNav.AIS
             }
             // List positions line up with ListParcelableItems, and the item click handler indexes
             // by that position.
-            aisInfoMmsiList.Adapter = new ArrayAdapter<string>((Context)this.Activity, Resource.Layout.listitem_text, mmsiList);
+            aisInfoMmsiList.Adapter = new ArrayAdapter<string>(this.Activity, Resource.Layout.listitem_text, mmsiList);
             aisInfoMmsiList.ItemClick += aisInfoMmsiList_ItemClick;
             txtMMSI = view.FindViewById<TextView>(Resource.Id.txtMMSI);
             txtCallSign = view.FindViewById<TextView>(Resource.Id.txtCallSign);
@@ -150,8 +150,7 @@ namespace Teldanor.MobileNav.AIS
 
         private AIS_NMEA_Parcelable convertToParcelable(AIS_NMEA ais_nmea)
         {
-            AIS_NMEA_Parcelable res = new AIS_NMEA_Parcelable(ais_nmea.Id,ais_nmea.LastSeen,ais_nmea.UserId,ais_nmea.Latitude,ais_nmea.Longitude,ais_nmea.Cog,ais_nmea.Sog,ais_nmea.CallSign,ais_nmea.Destination,ais_nmea.Name,ais_nmea.TypeOfShipInland,ais_nmea.TypeOfShipImo,ais_nmea.IMO,ais_nmea.NavigationalStatus,ais_nmea.BlueSign,ais_nmea.Rot,ais_nmea.TimeStamp,ais_nmea.TrueHeading,ais_nmea.Width,ais_nmea.Lenght,ais_nmea.PosrefA,ais_nmea.PosrefB,ais_nmea.PosrefC,ais_nmea.PosrefD,ais_nmea.Depth,ais_nmea.Height,ais_nmea.Eta,ais_nmea.Persons,ais_nmea.DangerousCargo,ais_nmea.Loaded,ais_nmea.Update);
-            return res;
+            return new AIS_NMEA_Parcelable(ais_nmea.Id,ais_nmea.LastSeen,ais_nmea.UserId,ais_nmea.Latitude,ais_nmea.Longitude,ais_nmea.Cog,ais_nmea.Sog,ais_nmea.CallSign,ais_nmea.Destination,ais_nmea.Name,ais_nmea.TypeOfShipInland,ais_nmea.TypeOfShipImo,ais_nmea.IMO,ais_nmea.NavigationalStatus,ais_nmea.BlueSign,ais_nmea.Rot,ais_nmea.TimeStamp,ais_nmea.TrueHeading,ais_nmea.Width,ais_nmea.Lenght,ais_nmea.PosrefA,ais_nmea.PosrefB,ais_nmea.PosrefC,ais_nmea.PosrefD,ais_nmea.Depth,ais_nmea.Height,ais_nmea.Eta,ais_nmea.Persons,ais_nmea.DangerousCargo,ais_nmea.Loaded,ais_nmea.Update);
         }
 
         private IList<IParcelable> convertToParcelableList(IList<AIS_NMEA_Parcelable> anpList)
@@ -159,7 +158,7 @@ namespace Teldanor.MobileNav.AIS
             IList<IParcelable> parcelables = new List<IParcelable>();
             foreach(AIS_NMEA_Parcelable anp in anpList)
             {
-                parcelables.Add(anp as IParcelable);
+                parcelables.Add(anp);
             }
             return parcelables;
         }

@@ -21,7 +21,7 @@ namespace Teldanor.MobileNav.AIS
 
         public Java.Lang.Object CreateFromParcel(Parcel source)
         {
-            return ((Java.Lang.Object)_createFunc(source));
+            return _createFunc(source);
         }
 
         /// <summary>
@@ -29,8 +29,7 @@ namespace Teldanor.MobileNav.AIS
         /// </summary>
         public Java.Lang.Object[] NewArray(int size)
         {
-            var _new_array = new T [size];
-            return _new_array;
+            return new T [size];
         }
 
     }
