@@ -7,8 +7,7 @@ using Teldanor.Mobile;
 
 namespace Teldanor.Mobile {
 	/// <summary>
-	/// Holds the location service binding. current is never assigned here, so Current stays null
-	/// unless set elsewhere.
+	/// Holds the location service binding. Current makes the one instance on first use.
 	/// </summary>
 	public class App
 	{
