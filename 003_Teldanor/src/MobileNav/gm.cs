@@ -407,8 +407,8 @@ namespace Teldanor.MobileNav
 				cpb.Bearing(next);
 				cpb.Target(latLng);
 				cpb.Zoom(_map.CameraPosition.Zoom);
-				CameraUpdate zoom = CameraUpdateFactory.NewCameraPosition(cpb.Build());
-				_map.MoveCamera(zoom);
+				CameraUpdate cameraUpdate = CameraUpdateFactory.NewCameraPosition(cpb.Build());
+				_map.MoveCamera(cameraUpdate);
 
 				SetNewShipLocation(lastKnownShipPos);
 			}
@@ -434,8 +434,8 @@ namespace Teldanor.MobileNav
 				cpb.Target(latLng);
 				cpb.Zoom(_map.CameraPosition.Zoom);
 
-				CameraUpdate zoom = CameraUpdateFactory.NewCameraPosition(cpb.Build());
-				_map.MoveCamera(zoom);
+				CameraUpdate cameraUpdate = CameraUpdateFactory.NewCameraPosition(cpb.Build());
+				_map.MoveCamera(cameraUpdate);
 
 				SetNewShipLocation(lastKnownShipPos);
 			}
@@ -1046,8 +1046,8 @@ namespace Teldanor.MobileNav
 					cpb.Tilt(0);
 				}
 
-				CameraUpdate zoom = CameraUpdateFactory.NewCameraPosition(cpb.Build());
-				_map.AnimateCamera(zoom);
+				CameraUpdate cameraUpdate = CameraUpdateFactory.NewCameraPosition(cpb.Build());
+				_map.AnimateCamera(cameraUpdate);
 				SetChartPosText(pos);
 			});
 		}
