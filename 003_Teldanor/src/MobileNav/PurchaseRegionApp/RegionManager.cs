@@ -127,7 +127,7 @@ namespace Teldanor.MobileNav.PurchaseRegionApp
 		public Boolean AddRegion(Region reg)
 		{
 			//combined update and add in updateRegion() changed return value to true bc this function is used by Update PurchaseActivity and OnDowlandProgressChanged in PurchaseActivity
-			Boolean regionExists = false; ;
+			Boolean regionExists = false;
 			Region updReg = new Region();
 			foreach(Region r in GetAllRegions())
 			{
